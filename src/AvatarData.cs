@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// 拥有的头像数据
+/// </summary>
+public class AvatarData
+{
+    /// <summary>
+    /// 已拥有的头像
+    /// </summary>
+    public List<string> hasAvatars = null;
+
+    /// <summary>
+    /// 选择中的头像
+    /// </summary>
+    public string selectAvatar;
+
+    /// <summary>
+    /// A fresh save always owns one avatar and has it selected.
+    /// </summary>
+    public AvatarData()
+    {
+        List<string> avatarIds = new List<string> { "双子" };
+        hasAvatars = avatarIds;
+        selectAvatar = "双子";
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// The flag turns true 60 s after Awake or after the latest ResetTimer.
+/// </summary>
+public class InterstialTimerMgr : MonoSingleton<InterstialTimerMgr>
+{
+
+    public bool timeToShowInterstitialAd { get; private set; }
+
+    //timer length in seconds
+    private float adtime;
+
+    void Awake()
+    {
+        this.timeToShowInterstitialAd = false;
+        this.adtime = 60f;
+        ResetTimer();
+    }
+
+    public void ResetTimer()
+    {
+        this.timeToShowInterstitialAd = false;
+        // Invoke looks up StartTimer by name, so renaming that method stops the flag from ever
+        // being set.
+        Invoke("StartTimer", adtime);
+    }
+
+    public void StartTimer()
+    {
+        this.timeToShowInterstitialAd = true;
+    }
+
+}

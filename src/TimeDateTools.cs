@@ -1,0 +1,49 @@
+using System;
+using UnityEngine;
+
+public class TimeDateTools
+{
+    //1.通过年月获取某个月总天数
+    /// <summary>
+    /// 通过年月获取某个月总天数
+    /// </summary>
+    /// <param name="year">年份</param>
+    /// <param name="mouth">月份</param>
+    /// <returns>返回天数</returns>
+    public static int GetMouthDays(int year, int mouth)
+    {
+        int dayCount = DateTime.DaysInMonth(year, mouth);
+        return dayCount;
+    }
+    //2.通过年月日获取显示星期几
+    /// <summary>
+    /// 通过年月日获取显示星期几
+    /// </summary>
+    /// <param name="year">年份</param>
+    /// <param name="mouth">月份</param>
+    /// <param name="day">日</param>
+    /// <returns>返回星期几</returns>
+    public static int GetDayOfWeek(int year, int mouth, int day)
+    {
+        DateTime dt = new DateTime(year, mouth, day);
+        switch (dt.DayOfWeek.ToString())
+        {
+            case "Monday":
+                return 1;
+            case "Tuesday":
+                return 2;
+            case "Wednesday":
+                return 3;
+            case "Thursday":
+                return 4;
+            case "Friday":
+                return 5;
+            case "Saturday":
+                return 6;
+            case "Sunday":
+                return 7;
+            default:
+                return 0;
+        }
+    }
+}
