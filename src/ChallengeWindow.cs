@@ -1,3 +1,4 @@
+using Game.View;
 using UnityEngine;
 using UnityEngine.UI;
 

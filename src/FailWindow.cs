@@ -134,7 +134,7 @@ public class FailWindow : BaseWindow
                         ModuleManager.Instance.windowManager.CloseWindow(WindowType.GameWindow);
                         ModuleManager.Instance.windowManager.CloseWindow(WindowType.GameDataWindow);
                         CloseMyself();
-                        if (StaticConstVariable.homeType == HomeType.Select || StaticConstVariable.homeType == HomeType.Me)
+                        if (StaticConstVariable.homeType == HomeType.Index || StaticConstVariable.homeType == HomeType.Me)
                         {
                             ModuleManager.Instance.windowManager.OpenWindow(WindowType.GameDataWindow);
                         }

@@ -108,7 +108,7 @@ public class GameWindow : BaseWindow
                         SingletonMono<GameWindowManager>.Instance.Write();
                         CloseMyself();
                         MonoSingleton<ModuleManager>.Instance.windowManager.CloseWindow(WindowType.ThemeWindow);
-                        if(StaticConstVariable.homeType==HomeType.Bubbles||StaticConstVariable.homeType==HomeType.Me) {  
+                        if(StaticConstVariable.homeType==HomeType.Index||StaticConstVariable.homeType==HomeType.Me) {  
                             MonoSingleton<ModuleManager>.Instance.windowManager.OpenWindow(WindowType.GameDataWindow);                            
                         }
                         MonoSingleton<ModuleManager>.Instance.advManager.HideBanner();

@@ -1,4 +1,3 @@
-using cfg;
 using DG.Tweening;
 using Game.View;
 using Helper;
@@ -85,7 +84,7 @@ public class PauseWindow : BaseWindow
                         Time.timeScale = 1;
                         ModuleManager.Instance.windowManager.CloseWindow(WindowType.GameWindow);
                         CloseMyself();
-                        if (StaticConstVariable.homeType == HomeType.Select || StaticConstVariable.homeType == HomeType.Me)
+                        if (StaticConstVariable.homeType == HomeType.Index || StaticConstVariable.homeType == HomeType.Me)
                         {
                             ModuleManager.Instance.windowManager.OpenWindow(WindowType.GameDataWindow);
                         }

@@ -1,4 +1,3 @@
-using Game.Manager;
 using Game.View;
 using Helper;
 using UnityEngine;

@@ -6,19 +6,10 @@ using static TileElement;
 /// Shared mutable state for the home screens and the game window; every field is static, so values
 /// persist across window opens until something overwrites them.
 /// </summary>
-public class StaticConstVariable
+public partial class StaticConstVariable
 {
-    public static Difficulty difficulty = Difficulty.Simple;
-
-    public static SelectLevelData selectLevelData;
-
     public static ChallengeDate challengeDay;
-    public static int selectLevel = 1;
     public static bool lastLevel = true;
-
-    public static GameMode gameMode = GameMode.SelectLevel;
-
-    public static HomeType homeType = HomeType.Index;
 
     // 扫雷数组
     public static int[][] minefieldArray;
@@ -43,9 +34,4 @@ public class StaticConstVariable
     // 主界面选择的主题
     public static Theme theme = Theme.Black;
 
-    /// <summary>
-    /// Set by StartGame as "yyyy-MM-dd" and read by AddFinishDate, so both must keep the same
-    /// format for a finished day to match its calendar cell.
-    /// </summary>
-    public static string challangeDateTime;
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Shared state across windows; the null fields stay null until a loader assigns them.
 /// </summary>
-public class StaticConstVariable
+public partial class StaticConstVariable
 {
     /// <summary>
     /// 当前在做哪一关

@@ -103,7 +103,7 @@ public class VictoryWindow : BaseWindow
                         CloseMyself();
                         // GameDataWindow is reopened only for these two home types; for any other
                         // home type it stays closed.
-                        if(StaticConstVariable.homeType == HomeType.SelectLevelWindow|| StaticConstVariable.homeType == HomeType.Me)
+                        if(StaticConstVariable.homeType == HomeType.Index|| StaticConstVariable.homeType == HomeType.Me)
                         {
                             ModuleManager.Instance.windowManager.OpenWindow(WindowType.GameDataWindow);
                         }

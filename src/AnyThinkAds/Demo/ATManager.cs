@@ -1,8 +1,5 @@
 using AnyThinkAds.Android;
 using AnyThinkAds.Api;
-using AnyThinkAds.Attribute;
-using AnyThinkAds.TitanAttribute;
-using OEvent;
 using UnityEngine;
 
 namespace AnyThinkAds.Demo

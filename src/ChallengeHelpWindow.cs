@@ -1,0 +1,66 @@
+using Game.View;
+using Helper;
+
+/// <summary>
+/// 挑战玩法说明; opened by ChallengeWindow's HelpBtn. The explanation is the view's own text.
+/// </summary>
+public class ChallengeHelpWindow : BaseWindow
+{
+    public ChallengeHelpWindow()
+    {
+        selfType = WindowType.ChallengeHelpWindow;
+        scenesType = ScenesType.Tips;
+        resident = false;
+        resName = "ChallengeWindow/ChallengeHelpWindow";
+    }
+
+    public override void Update(float deltaTime)
+    {
+        base.Update(deltaTime);
+    }
+
+    protected override void Awake()
+    {
+        base.Awake();
+    }
+
+    protected override void OnAddListener()
+    {
+        base.OnAddListener();
+    }
+
+    protected override void OnDisable()
+    {
+        base.OnDisable();
+    }
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+        // Drawn above the home screen that opened it.
+        transform.SetAsLastSibling();
+        ModuleManager.Instance.animationManager.OpenWindowAnimation(TransformHelper.FindChildByName(transform, "BG"));
+    }
+
+    protected override void OnRemoveListener()
+    {
+        base.OnRemoveListener();
+    }
+
+    protected override void RegisterUIEvent()
+    {
+        base.RegisterUIEvent();
+        for (int i = 0; i < buttonList.Length; i++)
+        {
+            switch (buttonList[i].name)
+            {
+                case "QuitBtn":
+                    buttonList[i].onClick.AddListener(delegate ()
+                    {
+                        CloseMyself();
+                    });
+                    break;
+            }
+        }
+    }
+}

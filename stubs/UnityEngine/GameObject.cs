@@ -1,0 +1,115 @@
+// Stand-in for the Unity engine: GameObject (components, activation, scene membership).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool active = true;
+        internal bool asset;   // part of a loaded prefab: outside the scene, no messages
+        public Transform transform { get; private set; }
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, false, false) { }
+        public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0, false)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+
+        internal GameObject(string name, bool rect, bool asset)
+        {
+            this.name = name;
+            this.asset = asset;
+            transform = rect ? new RectTransform() : new Transform();
+            transform.go = this;
+            this.components.Add(transform);
+            if (!asset) Engine.Register(this);
+        }
+
+        public GameObject gameObject => this;
+        public bool activeSelf => active;
+        public bool activeInHierarchy => active && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy);
+
+        public void SetActive(bool value)
+        {
+            if (active == value || destroyed) return;
+            active = value;
+            Engine.Refresh(this);
+        }
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type type)
+        {
+            if (typeof(Transform).IsAssignableFrom(type))
+            {
+                if (type == typeof(RectTransform) && !(transform is RectTransform)) ReplaceTransform(new RectTransform());
+                return transform;
+            }
+            var c = Engine.Create(type, this);
+            if (c is MonoBehaviour b) Engine.RefreshBehaviour(b);
+            return c;
+        }
+
+        // AddComponent<RectTransform> on an object with a plain Transform swaps it, as in Unity.
+        void ReplaceTransform(Transform t)
+        {
+            t.go = this;
+            t.CopyLocal(transform);
+            t.parentTransform = transform.parentTransform;
+            if (t.parentTransform != null) t.parentTransform.children[t.parentTransform.children.IndexOf(transform)] = t;
+            foreach (var child in transform.children) { child.parentTransform = t; t.children.Add(child); }
+            transform.destroyed = true;
+            components[0] = t;
+            transform = t;
+        }
+
+        public T GetComponent<T>()
+        {
+            foreach (var c in components) if (c is T t) return t;
+            return default;
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            var list = new List<T>();
+            foreach (var c in components) if (c is T t) list.Add(t);
+            return list.ToArray();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            var all = GetComponentsInChildren<T>(includeInactive);
+            return all.Length > 0 ? all[0] : default;
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            var list = new List<T>();
+            if (includeInactive || activeInHierarchy) Collect(this, includeInactive, list);
+            return list.ToArray();
+        }
+
+        static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
+        {
+            foreach (var c in go.components) if (c is T t) list.Add(t);
+            foreach (var child in go.transform.children)
+                if (includeInactive || child.gameObject.active) Collect(child.gameObject, includeInactive, list);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (var t = transform; t != null; t = t.parentTransform)
+                if (t.gameObject.activeInHierarchy) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
+            return default;
+        }
+    }
+}

@@ -1,0 +1,283 @@
+// Stand-in for the Unity engine: Time, Debug, Application, Screen, PlayerPrefs, Input/KeyCode, the phone's parts that are not
+// here (Handheld, AndroidJavaObject, AudioSource: they print one line each), and the asset types (AudioClip, Sprite, Texture2D,
+// TextAsset), ParticleSystem and Camera.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static double scaledTime, realTime;
+        static float scale = 1f;
+
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time => (float)scaledTime;
+        public static double timeAsDouble => scaledTime;
+        public static float unscaledTime => (float)realTime;
+        public static double unscaledTimeAsDouble => realTime;
+        public static float realtimeSinceStartup => (float)realTime;
+        public static int frameCount { get; private set; }
+        public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
+
+        internal static void Advance(double seconds)
+        {
+            frameCount++;
+            unscaledDeltaTime = (float)seconds;
+            deltaTime = (float)(seconds * scale);
+            scaledTime += seconds * scale;
+            realTime += seconds;
+        }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) => Console.Error.WriteLine(message);
+        public static void Log(object message, Object context) => Console.Error.WriteLine(message);
+        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
+        public static void LogWarning(object message, Object context) => LogWarning(message);
+        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
+        public static void LogError(object message, Object context) => LogError(message);
+        public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
+        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
+        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
+        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
+    }
+
+    public static class Application
+    {
+        public static string persistentDataPath
+        {
+            get
+            {
+                string path = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+                if (string.IsNullOrEmpty(path)) path = Path.Combine(Path.GetTempPath(), "Sudoku", "persistentData");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+
+        public static string productName => "Sudoku";
+        public static string unityVersion => "2019.4.40f1";
+        public static void Quit() => EnginePlayer.Quitting = true;
+        public static void OpenURL(string url) => Console.WriteLine("[OpenURL] " + url);
+    }
+
+    public static class Screen
+    {
+        public static int width => 1080;
+        public static int height => 1920;
+    }
+
+    // Kept as JSON in PlayerPrefs.json under persistentDataPath: read on first use, written on every change.
+    public static class PlayerPrefs
+    {
+        sealed class Store
+        {
+            public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
+            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
+            public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
+        }
+
+        static Store store;
+        static string storePath;
+
+        static Store S
+        {
+            get
+            {
+                string path = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+                if (store != null && path == storePath) return store;
+                storePath = path;
+                try { store = File.Exists(path) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(path)) : null; }
+                catch (Exception e) { Debug.LogWarning("PlayerPrefs: " + e.Message); store = null; }
+                return store ??= new Store();
+            }
+        }
+
+        static void Put<T>(Dictionary<string, T> into, string key, T value)
+        {
+            var s = S;
+            s.ints.Remove(key); s.floats.Remove(key); s.strings.Remove(key);
+            into[key] = value;
+            Save();
+        }
+
+        public static void SetInt(string key, int value) => Put(S.ints, key, value);
+        public static void SetFloat(string key, float value) => Put(S.floats, key, value);
+        public static void SetString(string key, string value) => Put(S.strings, key, value ?? "");
+        public static int GetInt(string key, int defaultValue = 0) => S.ints.TryGetValue(key, out var v) ? v : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0f) => S.floats.TryGetValue(key, out var v) ? v : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => S.strings.TryGetValue(key, out var v) ? v : defaultValue;
+        public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
+
+        public static void DeleteKey(string key)
+        {
+            var s = S;
+            if (s.ints.Remove(key) | s.floats.Remove(key) | s.strings.Remove(key)) Save();
+        }
+
+        public static void DeleteAll()
+        {
+            _ = S;
+            store = new Store();
+            Save();
+        }
+
+        public static void Save() => File.WriteAllText(storePath ?? Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"),
+            JsonSerializer.Serialize(S, new JsonSerializerOptions { WriteIndented = true }));
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319
+    }
+
+    // Keys come from EnginePlayer.Key: down during the next frame only.
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+
+        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
+        public static bool GetKey(KeyCode key) => down.Contains(key);
+
+        internal static void Press(KeyCode key) => pending.Add(key);
+
+        internal static void BeginFrame()
+        {
+            down.UnionWith(pending);
+            pending.Clear();
+        }
+
+        internal static void EndFrame() => down.Clear();
+    }
+
+    public static class Handheld
+    {
+        public static void Vibrate() => Console.WriteLine("[Vibrate]");
+    }
+
+    public class AndroidJavaObject : IDisposable
+    {
+        readonly string className;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            this.className = className;
+            Console.WriteLine("[Android] new " + className + Args(args));
+        }
+
+        static string Args(object[] args) => "(" + string.Join(", ", (args ?? new object[0]).Select(a => a is string s ? "\"" + s + "\"" : a?.ToString() ?? "null")) + ")";
+
+        public void Call(string methodName, params object[] args) => Console.WriteLine("[Android] " + className + "." + methodName + Args(args));
+        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default; }
+        public void CallStatic(string methodName, params object[] args) => Call(methodName, args);
+        public T CallStatic<T>(string methodName, params object[] args) { Call(methodName, args); return default; }
+        public void Dispose() { }
+    }
+
+    public sealed class AudioSource : Behaviour
+    {
+        [SerializeField] AudioClip m_Clip;
+        [SerializeField] float m_Volume = 1f;
+        [SerializeField] bool m_Mute, m_Loop, m_PlayOnAwake = true;
+
+        public AudioClip clip { get => m_Clip; set => m_Clip = value; }
+        public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
+        public bool mute { get => m_Mute; set => m_Mute = value; }
+        public bool loop { get => m_Loop; set => m_Loop = value; }
+        public bool playOnAwake { get => m_PlayOnAwake; set => m_PlayOnAwake = value; }
+        public bool isPlaying { get; private set; }
+
+        public void Play()
+        {
+            if (m_Clip == null) return;
+            isPlaying = true;
+            Console.WriteLine("[Audio] " + m_Clip.name);
+        }
+
+        public void PlayOneShot(AudioClip audioClip)
+        {
+            if (audioClip != null) Console.WriteLine("[Audio] " + audioClip.name);
+        }
+
+        public void Stop() => isPlaying = false;
+    }
+
+    public sealed class AudioClip : Object
+    {
+        public float length => 0f;
+    }
+
+    public sealed class Sprite : Object
+    {
+        public Texture2D texture { get; internal set; }
+    }
+
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
+    }
+
+    public sealed class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+
+        // Takes the size from a PNG or JPEG header; the pixels are not kept.
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24) return false;
+            if (data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
+            {
+                width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
+                height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
+                return true;
+            }
+            if (data[0] != 0xFF || data[1] != 0xD8) return false;
+            for (int i = 2; i + 8 < data.Length; )
+            {
+                if (data[i] != 0xFF) return false;
+                int marker = data[i + 1], length = data[i + 2] << 8 | data[i + 3];
+                if (marker >= 0xC0 && marker <= 0xC2)
+                {
+                    height = data[i + 5] << 8 | data[i + 6];
+                    width = data[i + 7] << 8 | data[i + 8];
+                    return true;
+                }
+                i += 2 + length;
+            }
+            return false;
+        }
+    }
+
+    public sealed class TextAsset : Object
+    {
+        readonly byte[] data;
+
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); this.text = text ?? ""; }
+        internal TextAsset(byte[] bytes, string text) { data = bytes; this.text = text; }
+
+        public string text { get; }
+        public byte[] bytes => data;
+        public override string ToString() => text;
+    }
+
+    public sealed class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() => isPlaying = true;
+        public void Stop() => isPlaying = false;
+    }
+
+    public sealed class Camera : Behaviour
+    {
+        public static Camera main => Object.FindObjectOfType<Camera>();
+    }
+}

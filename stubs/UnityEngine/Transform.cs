@@ -1,0 +1,133 @@
+// Stand-in for the Unity engine: Transform (hierarchy, local and world position/rotation/scale) and RectTransform.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform parentTransform;
+        internal readonly List<Transform> children = new List<Transform>();
+
+        public Vector3 localPosition { get; set; }
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        public Vector3 localScale { get; set; } = Vector3.one;
+
+        public Transform parent { get => parentTransform; set => SetParent(value, true); }
+        public Transform root => parentTransform == null ? this : parentTransform.root;
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
+        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
+
+        public void SetParent(Transform p) => SetParent(p, true);
+
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (ReferenceEquals(p, parentTransform)) return;
+            for (var t = p; t != null; t = t.parentTransform)
+                if (t == this) throw new InvalidOperationException("Cannot make " + name + " a child of itself");
+            Vector3 pos = position, scale = lossyScale;
+            Quaternion rot = rotation;
+            bool wasActive = go.activeInHierarchy;
+            parentTransform?.children.Remove(this);
+            parentTransform = p;
+            p?.children.Add(this);
+            if (worldPositionStays)
+            {
+                position = pos;
+                rotation = rot;
+                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+                localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+            }
+            if (go.activeInHierarchy != wasActive) Engine.Refresh(go);
+        }
+
+        static float Div(float a, float b) => b == 0 ? 0 : a / b;
+
+        // Direct child by name, or a path of names through direct children ("a/b"); inactive children included.
+        public Transform Find(string n)
+        {
+            Transform current = this;
+            foreach (var part in n.Split('/'))
+            {
+                current = current.children.Find(c => c.go.name == part);
+                if (current == null) return null;
+            }
+            return current;
+        }
+
+        public bool IsChildOf(Transform p)
+        {
+            for (var t = this; t != null; t = t.parentTransform) if (t == p) return true;
+            return false;
+        }
+
+        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
+        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+        public void SetAsFirstSibling() => SetSiblingIndex(0);
+
+        public void SetSiblingIndex(int index)
+        {
+            if (parentTransform == null) return;
+            var list = parentTransform.children;
+            list.Remove(this);
+            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
+        }
+
+        public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
+
+        public Vector3 position
+        {
+            get => parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition);
+            set => localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value);
+        }
+
+        public Quaternion rotation
+        {
+            get => parentTransform == null ? localRotation : parentTransform.rotation * localRotation;
+            set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
+        }
+
+        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+
+        public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
+
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            Vector3 v = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
+            return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
+        }
+
+        internal virtual void CopyLocal(Transform from)
+        {
+            localPosition = from.localPosition;
+            localRotation = from.localRotation;
+            localScale = from.localScale;
+        }
+    }
+
+    public sealed class RectTransform : Transform
+    {
+        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
+        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
+
+        // With the anchors together the anchored position is the local position's x and y.
+        public Vector2 anchoredPosition
+        {
+            get => new Vector2(localPosition.x, localPosition.y);
+            set => localPosition = new Vector3(value.x, value.y, localPosition.z);
+        }
+
+        public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
+
+        internal override void CopyLocal(Transform from)
+        {
+            base.CopyLocal(from);
+            if (from is RectTransform r) { sizeDelta = r.sizeDelta; anchorMin = r.anchorMin; anchorMax = r.anchorMax; pivot = r.pivot; }
+        }
+    }
+}

@@ -1,0 +1,150 @@
+// Stand-in for the Unity engine: the uGUI components (UnityEngine.UI: Graphic, Image, Text, Selectable, Button, Toggle, Slider)
+// and UnityEngine.CanvasGroup. They hold their state (as Unity's serialized fields) and report it to EnginePlayer.Show.
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+    public sealed class CanvasGroup : Behaviour
+    {
+        [SerializeField] float m_Alpha = 1f;
+        [SerializeField] bool m_Interactable = true;
+        [SerializeField] bool m_BlocksRaycasts = true;
+        [SerializeField] bool m_IgnoreParentGroups;
+
+        public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
+        public bool interactable { get => m_Interactable; set => m_Interactable = value; }
+        public bool blocksRaycasts { get => m_BlocksRaycasts; set => m_BlocksRaycasts = value; }
+        public bool ignoreParentGroups { get => m_IgnoreParentGroups; set => m_IgnoreParentGroups = value; }
+
+        internal override string ShowState() => m_Alpha != 1f ? "[alpha=" + Engine.Num(m_Alpha) + "]" : null;
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : MonoBehaviour
+    {
+        [SerializeField] Color m_Color = Color.white;
+        [SerializeField] bool m_RaycastTarget = true;
+
+        public virtual Color color { get => m_Color; set => m_Color = value; }
+        public bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
+        public RectTransform rectTransform => transform as RectTransform;
+    }
+
+    public class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic
+    {
+        [SerializeField] Sprite m_Sprite;
+        [SerializeField] float m_FillAmount = 1f;
+        [SerializeField] bool m_PreserveAspect;
+
+        public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
+        public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
+        public bool preserveAspect { get => m_PreserveAspect; set => m_PreserveAspect = value; }
+        public void SetNativeSize() { }
+
+        internal override string ShowState() =>
+            "[img " + ColorUtility.ShowHex(color) + (m_Sprite != null ? " sprite=" + m_Sprite.name : "")
+            + (m_FillAmount < 1f ? " fill=" + Engine.Num(m_FillAmount) : "") + (enabled ? "" : " off") + "]";
+    }
+
+    public class Text : MaskableGraphic
+    {
+        [SerializeField] string m_Text = "";
+        [SerializeField] int m_FontSize = 14;
+
+        public Text() { color = new Color(50 / 255f, 50 / 255f, 50 / 255f); }
+
+        public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
+        public int fontSize { get => m_FontSize; set => m_FontSize = value; }
+
+        internal override string ShowState() =>
+            "\"" + m_Text.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", "") + "\" " + ColorUtility.ShowHex(color) + (enabled ? "" : " off");
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        [SerializeField] bool m_Interactable = true;
+        [SerializeField] Graphic m_TargetGraphic;
+
+        public bool interactable { get => m_Interactable; set => m_Interactable = value; }
+        public Graphic targetGraphic { get => m_TargetGraphic; set => m_TargetGraphic = value; }
+
+        // As Unity: the own flag and every CanvasGroup above (up to one that ignores its parents) must allow interaction.
+        public virtual bool IsInteractable()
+        {
+            if (!m_Interactable) return false;
+            for (var t = transform; t != null; t = t.parent)
+                foreach (var g in t.gameObject.GetComponents<CanvasGroup>())
+                {
+                    if (g.enabled && !g.interactable) return false;
+                    if (g.enabled && g.ignoreParentGroups) return true;
+                }
+            return true;
+        }
+
+        internal bool Usable => isActiveAndEnabled && IsInteractable();
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+
+        [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+
+        internal override string ShowState() => Usable ? "[btn]" : "[btn disabled]";
+    }
+
+    public class Toggle : Selectable
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+
+        [SerializeField] bool m_IsOn;
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        public bool isOn { get => m_IsOn; set => Set(value, true); }
+        public void SetIsOnWithoutNotify(bool value) => Set(value, false);
+
+        void Set(bool value, bool notify)
+        {
+            if (m_IsOn == value) return;
+            m_IsOn = value;
+            if (notify) onValueChanged.Invoke(value);
+        }
+
+        internal override string ShowState() => m_IsOn ? "[on]" : "[off]";
+    }
+
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float> { }
+
+        [SerializeField] float m_MinValue;
+        [SerializeField] float m_MaxValue = 1f;
+        [SerializeField] bool m_WholeNumbers;
+        [SerializeField] float m_Value;
+        [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
+
+        public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value, true); } }
+        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value, true); } }
+        public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value, true); } }
+        public float value { get => m_Value; set => Set(value, true); }
+        public void SetValueWithoutNotify(float input) => Set(input, false);
+
+        void Set(float input, bool notify)
+        {
+            float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+            if (m_WholeNumbers) v = Mathf.Round(v);
+            if (m_Value == v) return;
+            m_Value = v;
+            if (notify) m_OnValueChanged.Invoke(v);
+        }
+
+        internal override string ShowState() => "[slider=" + Engine.Num(m_Value) + "]";
+    }
+}
