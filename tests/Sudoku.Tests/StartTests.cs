@@ -1,0 +1,26 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Sudoku.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void FirstStartAsksForPrivacyThenReachesHomeAndSecondStartSkipsIt()
+        {
+            using var host = new HostRun();
+            string first = host.Run("wait 500", "show PrivacyWindow", "click AgreeBtn", "wait 3500", "show NavigationBar", "show GameDataWindow");
+            Assert.Contains("AgreeBtn [btn]", first);
+            Assert.Contains("Index [btn] [img #325AAF]", first);
+            Assert.Contains("Coin \"100\"", first);
+            Assert.Contains("LevelText \"新手\"", first);
+            Assert.Contains("PreogressText \"0/100\"", first);
+            string name = Regex.Match(first, "Name \"(玩家#\\d{6})\"").Groups[1].Value;
+            Assert.NotEmpty(name);
+
+            string second = host.Run("wait 500", "show PrivacyWindow", "wait 3000", "show Name");
+            Assert.Contains("not found: PrivacyWindow", second);
+            Assert.Contains("Name \"" + name + "\"", second);
+        }
+    }
+}
