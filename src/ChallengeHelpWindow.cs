@@ -14,37 +14,12 @@ public class ChallengeHelpWindow : BaseWindow
         resName = "ChallengeWindow/ChallengeHelpWindow";
     }
 
-    public override void Update(float deltaTime)
-    {
-        base.Update(deltaTime);
-    }
-
-    protected override void Awake()
-    {
-        base.Awake();
-    }
-
-    protected override void OnAddListener()
-    {
-        base.OnAddListener();
-    }
-
-    protected override void OnDisable()
-    {
-        base.OnDisable();
-    }
-
     protected override void OnEnable()
     {
         base.OnEnable();
         // Drawn above the home screen that opened it.
         transform.SetAsLastSibling();
         ModuleManager.Instance.animationManager.OpenWindowAnimation(TransformHelper.FindChildByName(transform, "BG"));
-    }
-
-    protected override void OnRemoveListener()
-    {
-        base.OnRemoveListener();
     }
 
     protected override void RegisterUIEvent()

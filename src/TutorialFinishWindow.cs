@@ -15,37 +15,12 @@ public class TutorialFinishWindow : BaseWindow
         resName = "TutorialFinishWindow/TutorialFinishWindow";
     }
 
-    public override void Update(float deltaTime)
-    {
-        base.Update(deltaTime);
-    }
-
-    protected override void Awake()
-    {
-        base.Awake();
-    }
-
-    protected override void OnAddListener()
-    {
-        base.OnAddListener();
-    }
-
-    protected override void OnDisable()
-    {
-        base.OnDisable();
-    }
-
     protected override void OnEnable()
     {
         base.OnEnable();
         // Drawn above the tutorial game window that opened it.
         transform.SetAsLastSibling();
         ModuleManager.Instance.animationManager.OpenWindowAnimation(TransformHelper.FindChildByName(transform, "BG"));
-    }
-
-    protected override void OnRemoveListener()
-    {
-        base.OnRemoveListener();
     }
 
     protected override void RegisterUIEvent()
