@@ -5,6 +5,7 @@ using UnityEngine.UI;
 
 public class IndexWindow : BaseWindow
 {
+	private int continueLevel;
 	public IndexWindow()
 	{
 		selfType = WindowType.IndexWindow;
@@ -69,6 +70,7 @@ public class IndexWindow : BaseWindow
 						// 如果点击了继续继项目则选关就很合理
 						StaticConstVariable.gameMode = GameMode.SelectLevel;
 						// 传入数据，那一关，打开窗口
+						StaticConstVariable.selectLevel = continueLevel;
 						ModuleManager.Instance.windowManager.OpenWindow(WindowType.GameWindow);
 					});
 				break;
@@ -84,7 +86,8 @@ public class IndexWindow : BaseWindow
 	}
 
 	/// <summary>
-	/// Loads the saved level for the current difficulty into selectLevel before the label is built.
+	/// Keeps the saved level for the current difficulty for ContinueBtn and the label, without touching
+	/// selectLevel, which the open game and its result windows still read.
 	/// An unhandled difficulty keeps the previous level.
 	/// </summary>
 	private void ContinueBtnActive(string value)
@@ -92,22 +95,22 @@ public class IndexWindow : BaseWindow
 		switch (StaticConstVariable.difficulty)
 		{
 			case Difficulty.Simple:
-				StaticConstVariable.selectLevel = StaticConstVariable.selectLevelData.simpleSelect;
+				continueLevel = StaticConstVariable.selectLevelData.simpleSelect;
 				break;
 			case Difficulty.Middle:
-				StaticConstVariable.selectLevel = StaticConstVariable.selectLevelData.middleSelect;
+				continueLevel = StaticConstVariable.selectLevelData.middleSelect;
 				break;
 			case Difficulty.Difficult:
-				StaticConstVariable.selectLevel = StaticConstVariable.selectLevelData.difficultSelect;
+				continueLevel = StaticConstVariable.selectLevelData.difficultSelect;
 				break;
 			case Difficulty.Master:
-				StaticConstVariable.selectLevel = StaticConstVariable.selectLevelData.masterSelect;
+				continueLevel = StaticConstVariable.selectLevelData.masterSelect;
 				break;
 			default:
 				break;
 		}
 		TransformHelper.FindChildByName(transform, "ContinueInfo").GetComponent<Text>().text =
-		ParseDifficult.ParseDifficulty() + "-" + StaticConstVariable.selectLevel;
+		ParseDifficult.ParseDifficulty() + "-" + continueLevel;
 		TransformHelper.FindChildByName(transform, "ContinueBtn").gameObject.SetActive(true);
 	}
 
