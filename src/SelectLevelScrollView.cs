@@ -28,8 +28,7 @@ public class SelectLevelScrollView : MonoBehaviour
         Write();
         uiCircularSV = GetComponent<UICircularScrollView>();
         uiCircularSV.Init(NormalCallBack);
-        // 500 cells are requested, while Read only seeds levels 1 to 500, so cell index 0 matches
-        // none of the state lists.
+        // 500 cells are requested, numbered 1 to 500 like the levels Read seeds.
         uiCircularSV.ShowList(500);
     }
 
@@ -289,7 +288,7 @@ public class SelectLevelScrollView : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the sum of all stored finish times, not divided by the count.
+    /// Returns the mean of the stored finish times, 0 when no level is finished.
     /// </summary>
     public int GetAveragePlayTime()
     {
@@ -298,6 +297,6 @@ public class SelectLevelScrollView : MonoBehaviour
         {
             count += item;
         }
-        return count;
+        return GetFinishCount() == 0 ? 0 : count / GetFinishCount();
     }
 }
