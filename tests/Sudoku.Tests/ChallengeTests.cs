@@ -40,12 +40,6 @@ namespace Sudoku.Tests
 
         static string YearMonth(DateTime d) => "YearMonth \"" + d.Year + "年" + d.Month + "月\"";
 
-        // The clicks that fill every empty cell of a saved board with its answer.
-        static IEnumerable<string> FillAll(string board) =>
-            Regex.Matches(board, "\\{\"x\":(\\d),\"y\":(\\d),\"value\":(\\d),\"isFill\":false").SelectMany(m => new[] {
-                "click Grid/GridItem(Clone)[" + (int.Parse(m.Groups[2].Value) * 9 + int.Parse(m.Groups[1].Value)) + "]",
-                "click NumberItem(Clone)[" + (int.Parse(m.Groups[3].Value) - 1) + "]/Number" });
-
         [Fact]
         public void APastDayIsStartedContinuedWonAndShownFinished()
         {
@@ -59,7 +53,7 @@ namespace Sudoku.Tests
             Assert.Matches("\"difficulty\":\"(Middle|Difficult)\"", board);
 
             // A restart continues the saved board: its answers win it.
-            screen = host.Run(Reopen.Concat(pick).Concat(FillAll(board))
+            screen = host.Run(Reopen.Concat(pick).Concat(HostRun.FillAnswers(board))
                 .Concat(new[] { "wait 1500", "show VictoryWindow", "click HomeBtn", "wait 500", "show Calendar" }).ToArray());
             string victory = Shown(screen, "VictoryWindow").Single();
             Assert.Contains("Date \"" + D(day) + "\"", victory);

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Sudoku.Tests
 {
@@ -41,6 +44,15 @@ namespace Sudoku.Tests
             string file = Path.Combine(DataPath, "Sudoku", "Text", name + ".json");
             return File.Exists(file) ? File.ReadAllText(file) : null;
         }
+
+        /// <summary>The text of a shipped level file, e.g. "Simple_1".</summary>
+        public static string Level(string name) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Level", name + ".json"));
+
+        /// <summary>The clicks that fill every empty cell of a board (a level file or a save) with its answer.</summary>
+        public static IEnumerable<string> FillAnswers(string board) =>
+            Regex.Matches(board, "\"x\":(\\d),\"y\":(\\d),\"value\":(\\d),\"isFill\":false").SelectMany(m => new[] {
+                "click Grid/GridItem(Clone)[" + (int.Parse(m.Groups[2].Value) * 9 + int.Parse(m.Groups[1].Value)) + "]",
+                "click NumberItem(Clone)[" + (int.Parse(m.Groups[3].Value) - 1) + "]/Number" });
 
         public void Dispose() => Directory.Delete(DataPath, true);
     }

@@ -15,14 +15,8 @@ namespace Sudoku.Tests
             parts.SelectMany(p => p is string s ? new[] { s } : (string[])p).ToArray();
 
         // Fills every empty cell of Level/Simple_<n> with its answer, then goes home to the SelectLevel tab.
-        static string[] Finish(int level)
-        {
-            string json = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Level", "Simple_" + level + ".json"));
-            var fills = Regex.Matches(json, "\"x\":(\\d),\"y\":(\\d),\"value\":(\\d),\"isFill\":false").SelectMany(m => new[] {
-                "click Grid/GridItem(Clone)[" + (int.Parse(m.Groups[2].Value) * 9 + int.Parse(m.Groups[1].Value)) + "]",
-                "click NumberContainer/Number[" + (int.Parse(m.Groups[3].Value) - 1) + "]" });
-            return fills.Concat(new[] { "wait 3000", "click HomeBtn", "wait 1000", "click NavigationBar/SelectLevel", "wait 500" }).ToArray();
-        }
+        static string[] Finish(int level) => HostRun.FillAnswers(HostRun.Level("Simple_" + level))
+            .Concat(new[] { "wait 3000", "click HomeBtn", "wait 1000", "click NavigationBar/SelectLevel", "wait 500" }).ToArray();
 
         static int FinishTime(string saved, int level) => int.Parse(Regex.Match(saved, "\"Finish" + level + "\":(\\d+)").Groups[1].Value);
 

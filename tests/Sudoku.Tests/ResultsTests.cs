@@ -14,13 +14,12 @@ namespace Sudoku.Tests
 
         // The empty cells of a level file: (cell index k = GridItem(Clone)[k], answer).
         static List<(int K, int Value)> Empties(string level) =>
-            Regex.Matches(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Level", level + ".json")),
+            Regex.Matches(HostRun.Level(level),
                 "\"value\":(\\d),\"isFill\":(true|false)").Select((m, k) => (k, int.Parse(m.Groups[1].Value), m.Groups[2].Value))
                 .Where(c => c.Item3 == "false").Select(c => (c.k, c.Item2)).ToList();
 
         // Fills every empty cell with its answer (the last one opens VictoryWindow).
-        static IEnumerable<string> Win(string level) => Empties(level).SelectMany(c => new[]
-            { $"click Grid/GridItem(Clone)[{c.K}]", $"click NumberContainer/NumberItem(Clone)[{c.Value - 1}]/Number" });
+        static IEnumerable<string> Win(string level) => HostRun.FillAnswers(HostRun.Level(level));
 
         // Puts a wrong digit into the first empty cell, count times.
         static IEnumerable<string> Mistakes(string level, int count)
