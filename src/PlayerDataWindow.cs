@@ -65,10 +65,8 @@ public class PlayerDataWindow : BaseWindow
                 case "EditNameBtn":
                     buttonList[i].onClick.AddListener(delegate ()
                     {
-                        // Name is saved at once; ChangeData, which shows it, runs only when
-                        // EventId.gameData is dispatched.
                         StaticConstVariable.gameData.name = GetPlayerNameMgr.GetPlayerName();
-                        ModuleManager.Instance.gameDataMgr.Write();
+                        ModuleManager.Instance.gameDataMgr.Write(true);
                     });
                     break;
             }

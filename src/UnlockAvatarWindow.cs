@@ -74,7 +74,7 @@ public class UnlockAvatarWindow : BaseWindow
                             // coins are taken and game data saved.
                             ModuleManager.Instance.avatarManager.AddFinish(avatar.name);
                             StaticConstVariable.gameData.coin -= avatar.coin;
-                           ModuleManager.Instance.gameDataMgr.Write();
+                           ModuleManager.Instance.gameDataMgr.Write(true);
                             CloseMyself();
                         }
                         else
