@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Sudoku.Tests.HostRun;
 
 namespace Sudoku.Tests
 {
@@ -30,9 +31,6 @@ namespace Sudoku.Tests
                 cells += d == selected ? 'S' : d > Today ? 'L' : finished.Contains(D(d)) ? 'F' : 'O';
             return cells;
         }
-
-        static List<string> Shown(string screen, string name) =>
-            Regex.Matches(screen, "^" + Regex.Escape(name) + "(?: .*)?\\n(?:  .*\\n)*", RegexOptions.Multiline).Select(m => m.Value).ToList();
 
         static string States(string calendar) => string.Concat(Regex.Matches(calendar,
             "Item\\(Clone\\) \\[img (#\\w+)( off)?\\] \\[btn( disabled)?\\]\\n +Selected \\[img #\\w+( off)?\\]\\n +Day \"[^\"]*\"")

@@ -17,6 +17,17 @@ namespace Sudoku.Tests
 
         public HostRun() => Directory.CreateDirectory(DataPath);
 
+        /// <summary>A new player's first start: the privacy prompt agreed, then the home screen loaded.</summary>
+        public static readonly string[] Agree = { "wait 500", "click AgreeBtn", "wait 3500" };
+
+        /// <summary>Commands and lists of commands joined in order.</summary>
+        public static string[] Cmds(params object[] parts) =>
+            parts.SelectMany(p => p is string s ? new[] { s } : (IEnumerable<string>)p).ToArray();
+
+        /// <summary>The blocks that `show` printed for objects of this name, in order.</summary>
+        public static List<string> Shown(string screen, string name) =>
+            Regex.Matches(screen, "^" + Regex.Escape(name) + "(?: .*)?\\n(?:  .*\\n)*", RegexOptions.Multiline).Select(m => m.Value).ToList();
+
         /// <summary>Runs the host on these commands (one a line) and returns what it printed.</summary>
         public string Run(params string[] commands)
         {

@@ -3,17 +3,13 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Sudoku.Tests.HostRun;
 
 namespace Sudoku.Tests
 {
     // The SelectLevel tab's lists (cells SimpleSV/Content/1..500) and the Me tab's rows, played as a new player.
     public class LevelSelectTests
     {
-        static readonly string[] Agree = { "wait 500", "click AgreeBtn", "wait 3500" };
-
-        static string[] Cmds(params object[] parts) =>
-            parts.SelectMany(p => p is string s ? new[] { s } : (string[])p).ToArray();
-
         // Fills every empty cell of Level/Simple_<n> with its answer, then goes home to the SelectLevel tab.
         static string[] Finish(int level) => HostRun.FillAnswers(HostRun.Level("Simple_" + level))
             .Concat(new[] { "wait 3000", "click HomeBtn", "wait 1000", "click NavigationBar/SelectLevel", "wait 500" }).ToArray();

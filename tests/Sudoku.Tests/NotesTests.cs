@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Sudoku.Tests.HostRun;
 
 namespace Sudoku.Tests
 {
@@ -14,10 +15,6 @@ namespace Sudoku.Tests
 
         static string[] Play(params string[] commands) => OpenSimple1.Concat(commands).ToArray();
 
-        // The blocks that `show` printed for objects of this name, in order.
-        static List<string> Shown(string screen, string name) =>
-            Regex.Matches(screen, "^" + Regex.Escape(name) + "(?: .*)?\\n(?:  .*\\n)*", RegexOptions.Multiline).Select(m => m.Value).ToList();
-
         // The visible notes of a shown cell, e.g. "25".
         static string Notes(string cell) =>
             string.Concat(Regex.Matches(cell, "^  ([1-9]) \"[1-9]\" #\\w+$", RegexOptions.Multiline).Select(m => m.Groups[1].Value));
@@ -25,8 +22,6 @@ namespace Sudoku.Tests
         // The keypad digits whose background marks a note of the selected cell.
         static string Marked(string keypad) =>
             string.Concat(Regex.Matches(keypad, "NumberItem\\(Clone\\) \\[img #\\w+\\]\\n\\s+Number \"([1-9])\"").Select(m => m.Groups[1].Value));
-
-        static string Cell(string saved, int x, int y) => Regex.Match(saved, "\\{\"x\":" + x + ",\"y\":" + y + ",[^}]*\\}").Value;
 
         [Fact]
         public void NotesAreAddedUndoneErasedAndSavedAndAHintPlacesTheAnswer()
@@ -47,13 +42,13 @@ namespace Sudoku.Tests
             Assert.Equal("25", Marked(Shown(screen, "NumberContainer")[0]));
             Assert.Contains("RevokeBtn [btn]\n  EraseBtn [btn]\n", tools[0]);
             Assert.Contains("EraseBtn [btn disabled]", tools[1]);
-            Assert.Contains("\"notes\":[2]", Cell(host.Saved("Simple_1"), 1, 0));
+            Assert.Contains("\"notes\":[2]", PlayTests.SavedCell(host.Saved("Simple_1"), 1));
 
             Assert.Contains("ContentText \"8\"", screen);
             Assert.Contains("TipsCount \"2\"", tools[2]);
             Assert.Contains("[Umeng] ct_used_tips_times", screen);
             Assert.Contains("\"tipsCount\":2", host.Saved("gameData"));
-            Assert.Contains("\"isFill\":true", Cell(host.Saved("Simple_1"), 3, 0));
+            Assert.Contains("\"isFill\":true", PlayTests.SavedCell(host.Saved("Simple_1"), 3));
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace Sudoku.Tests
 
         static int Field(string json, string name) => int.Parse(Regex.Match(json, "\"" + name + "\":(\\d+)").Groups[1].Value);
 
-        static string SavedCell(string json, int k) => Regex.Match(json, "\\{\"x\":" + k % 9 + ",\"y\":" + k / 9 + ",[^}]*\\}").Value;
+        internal static string SavedCell(string json, int k) => Regex.Match(json, "\\{\"x\":" + k % 9 + ",\"y\":" + k / 9 + ",[^}]*\\}").Value;
 
         [Fact]
         public void NewSimpleGameTakesARightAndAWrongDigitSavesAndContinuesAfterARestart()

@@ -4,14 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Sudoku.Tests.HostRun;
 
 namespace Sudoku.Tests
 {
     // Results of a level: VictoryWindow, GameOverWindow, AddErrorWindow, FailWindow and the rewarded videos they play.
     public class ResultsTests
     {
-        static readonly string[] Agree = { "wait 500", "click AgreeBtn", "wait 3500" };
-
         // The empty cells of a level file: (cell index k = GridItem(Clone)[k], answer).
         static List<(int K, int Value)> Empties(string level) =>
             Regex.Matches(HostRun.Level(level),
@@ -27,9 +26,6 @@ namespace Sudoku.Tests
             var (k, value) = Empties(level)[0];
             return Enumerable.Repeat(new[] { $"click Grid/GridItem(Clone)[{k}]", $"click NumberContainer/NumberItem(Clone)[{value % 9}]/Number", "wait 100" }, count).SelectMany(c => c);
         }
-
-        static string[] Cmds(params object[] parts) =>
-            parts.SelectMany(p => p is string s ? new[] { s } : (IEnumerable<string>)p).ToArray();
 
         static string Json(string json, string name) => Regex.Match(json, "\"" + name + "\":(\\[[^\\]]*\\]|\\{[^}]*\\}|[^,}]+)").Groups[1].Value;
 

@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Sudoku.Tests.HostRun;
 
 namespace Sudoku.Tests
 {
@@ -12,15 +13,7 @@ namespace Sudoku.Tests
     // [19] the given 8 in row 2, [18] the only empty cell of column 0 (answer 3), [14] and [78] the only empty 4s.
     public class ThemeSettingsTests
     {
-        static readonly string[] Agree = { "wait 500", "click AgreeBtn", "wait 3500" };
         static readonly string[] NewSimple = { "click NewGameBtn", "wait 500", "click SimpleBtn", "wait 1500" };
-
-        static string[] Cmds(params object[] parts) =>
-            parts.SelectMany(p => p is string s ? new[] { s } : (IEnumerable<string>)p).ToArray();
-
-        // The blocks that `show` printed for objects of this name, in order.
-        static List<string> Shown(string screen, string name) =>
-            Regex.Matches(screen, "^" + Regex.Escape(name) + "(?: .*)?\\n(?:  .*\\n)*", RegexOptions.Multiline).Select(m => m.Value).ToList();
 
         [Fact]
         public void ADarkThemeRecoloursTheLevelCellsAndSurvivesARestartAndShakeOffStopsTheVibration()
