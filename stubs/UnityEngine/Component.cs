@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: Component and Behaviour.
-using System;
 
 namespace UnityEngine
 {
@@ -12,11 +11,7 @@ namespace UnityEngine
         public override string name { get => go.name; set => go.name = value; }
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 
         // The state that EnginePlayer.Show prints for this component, or null.
         internal virtual string ShowState() => null;

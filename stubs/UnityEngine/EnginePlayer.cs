@@ -310,9 +310,6 @@ namespace UnityEngine
             foreach (var e in invokes) if (e.owner == owner && (method == null || e.method == method)) e.dead = true;
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            invokes.Any(e => !e.dead && e.owner == owner && (method == null || e.method == method));
-
         static void RunInvokes()
         {
             foreach (var e in invokes.Where(e => !e.dead && e.at <= Time.timeAsDouble + Epsilon).OrderBy(e => e.at).ToList())

@@ -11,12 +11,7 @@ namespace UnityEngine
         internal bool asset;   // part of a loaded prefab: outside the scene, no messages
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, false) { }
-        public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0, false)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool rect, bool asset)
         {
@@ -85,12 +80,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            var all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default;
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -103,13 +92,6 @@ namespace UnityEngine
             foreach (var c in go.components) if (c is T t) list.Add(t);
             foreach (var child in go.transform.children)
                 if (includeInactive || child.gameObject.active) Collect(child.gameObject, includeInactive, list);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parentTransform)
-                if (t.gameObject.activeInHierarchy) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-            return default;
         }
     }
 }

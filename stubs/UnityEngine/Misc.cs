@@ -5,48 +5,33 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.Json;
 
 namespace UnityEngine
 {
     public static class Time
     {
-        static double scaledTime, realTime;
+        static double scaledTime;
         static float scale = 1f;
 
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float time => (float)scaledTime;
         public static double timeAsDouble => scaledTime;
-        public static float unscaledTime => (float)realTime;
-        public static double unscaledTimeAsDouble => realTime;
-        public static float realtimeSinceStartup => (float)realTime;
         public static int frameCount { get; private set; }
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
 
         internal static void Advance(double seconds)
         {
             frameCount++;
-            unscaledDeltaTime = (float)seconds;
             deltaTime = (float)(seconds * scale);
             scaledTime += seconds * scale;
-            realTime += seconds;
         }
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void Log(object message, Object context) => Console.Error.WriteLine(message);
         public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
     }
 
     public static class Application
@@ -108,25 +93,13 @@ namespace UnityEngine
             Save();
         }
 
-        public static void SetInt(string key, int value) => Put(S.ints, key, value);
-        public static void SetFloat(string key, float value) => Put(S.floats, key, value);
         public static void SetString(string key, string value) => Put(S.strings, key, value ?? "");
-        public static int GetInt(string key, int defaultValue = 0) => S.ints.TryGetValue(key, out var v) ? v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => S.floats.TryGetValue(key, out var v) ? v : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => S.strings.TryGetValue(key, out var v) ? v : defaultValue;
         public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
 
         public static void DeleteKey(string key)
         {
             var s = S;
             if (s.ints.Remove(key) | s.floats.Remove(key) | s.strings.Remove(key)) Save();
-        }
-
-        public static void DeleteAll()
-        {
-            _ = S;
-            store = new Store();
-            Save();
         }
 
         public static void Save() => File.WriteAllText(storePath ?? Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"),
@@ -144,7 +117,6 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
 
         internal static void Press(KeyCode key) => pending.Add(key);
 
@@ -162,7 +134,7 @@ namespace UnityEngine
         public static void Vibrate() => Console.WriteLine("[Vibrate]");
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         readonly string className;
 
@@ -176,22 +148,15 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) => Console.WriteLine("[Android] " + className + "." + methodName + Args(args));
         public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default; }
-        public void CallStatic(string methodName, params object[] args) => Call(methodName, args);
-        public T CallStatic<T>(string methodName, params object[] args) { Call(methodName, args); return default; }
-        public void Dispose() { }
     }
 
     public sealed class AudioSource : Behaviour
     {
         [SerializeField] AudioClip m_Clip;
         [SerializeField] float m_Volume = 1f;
-        [SerializeField] bool m_Mute, m_Loop, m_PlayOnAwake = true;
 
         public AudioClip clip { get => m_Clip; set => m_Clip = value; }
         public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
-        public bool mute { get => m_Mute; set => m_Mute = value; }
-        public bool loop { get => m_Loop; set => m_Loop = value; }
-        public bool playOnAwake { get => m_PlayOnAwake; set => m_PlayOnAwake = value; }
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -201,23 +166,12 @@ namespace UnityEngine
             Console.WriteLine("[Audio] " + m_Clip.name);
         }
 
-        public void PlayOneShot(AudioClip audioClip)
-        {
-            if (audioClip != null) Console.WriteLine("[Audio] " + audioClip.name);
-        }
-
         public void Stop() => isPlaying = false;
     }
 
-    public sealed class AudioClip : Object
-    {
-        public float length => 0f;
-    }
+    public sealed class AudioClip : Object { }
 
-    public sealed class Sprite : Object
-    {
-        public Texture2D texture { get; internal set; }
-    }
+    public sealed class Sprite : Object { }
 
     public class Texture : Object
     {
@@ -260,20 +214,16 @@ namespace UnityEngine
     {
         readonly byte[] data;
 
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); this.text = text ?? ""; }
         internal TextAsset(byte[] bytes, string text) { data = bytes; this.text = text; }
 
         public string text { get; }
         public byte[] bytes => data;
-        public override string ToString() => text;
     }
 
     public sealed class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public sealed class Camera : Behaviour

@@ -24,21 +24,9 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) Engine.Finish(routine); }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in routines.ToArray()) if (c.routine == routine) Engine.Finish(c);
-        }
-
-        public void StopAllCoroutines() { foreach (var c in routines.ToArray()) Engine.Finish(c); }
-
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Engine.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public bool IsInvoking() => Engine.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -64,41 +52,8 @@ namespace UnityEngine
         public abstract bool keepWaiting { get; }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        double until = -1;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (until < 0) until = Time.unscaledTimeAsDouble + waitTime;
-                bool wait = Time.unscaledTimeAsDouble + 1e-6 < until;
-                if (!wait) until = -1;
-                return wait;
-            }
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public virtual bool isDone => true;
-        public float progress => isDone ? 1f : 0f;
     }
 }

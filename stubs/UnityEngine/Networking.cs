@@ -2,7 +2,6 @@
 // background task; the player loop sees it finish through isDone. Without a network it ends in an error as a phone offline would.
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
@@ -13,7 +12,7 @@ namespace UnityEngine.Networking
 {
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
 
         static readonly HttpClient client = new HttpClient();
         readonly Dictionary<string, string> headers = new Dictionary<string, string>();
@@ -29,11 +28,7 @@ namespace UnityEngine.Networking
         public string error { get; private set; }
         public Result result { get; private set; } = Result.InProgress;
         public bool isDone => done;
-        public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
 
-        public UnityWebRequest() { }
-        public UnityWebRequest(string url) { this.url = url; }
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler) : this(url, method)
@@ -41,15 +36,6 @@ namespace UnityEngine.Networking
             this.downloadHandler = downloadHandler;
             this.uploadHandler = uploadHandler;
         }
-
-        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET", new DownloadHandlerBuffer(), null);
-
-        // As Unity: the string is URL-encoded and sent as a form.
-        public static UnityWebRequest Post(string uri, string postData) =>
-            Post(uri, WebUtility.UrlEncode(postData ?? ""), "application/x-www-form-urlencoded");
-
-        public static UnityWebRequest Post(string uri, string postData, string contentType) =>
-            new UnityWebRequest(uri, "POST", new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = contentType });
 
         public void SetRequestHeader(string name, string value) => headers[name] = value;
 
@@ -103,7 +89,6 @@ namespace UnityEngine.Networking
             done = true;
         }
 
-        public void Abort() => cancel.Cancel();
         public void Dispose() => cancel.Cancel();
     }
 
@@ -114,11 +99,10 @@ namespace UnityEngine.Networking
         public override bool isDone => webRequest.isDone;
     }
 
-    public abstract class UploadHandler : IDisposable
+    public abstract class UploadHandler
     {
         public byte[] data { get; protected set; }
         public string contentType { get; set; }
-        public void Dispose() { }
     }
 
     public sealed class UploadHandlerRaw : UploadHandler
@@ -126,15 +110,13 @@ namespace UnityEngine.Networking
         public UploadHandlerRaw(byte[] data) { this.data = data; }
     }
 
-    public abstract class DownloadHandler : IDisposable
+    public abstract class DownloadHandler
     {
         volatile byte[] received;
 
         public byte[] data => received;
         public string text => received == null ? "" : Encoding.UTF8.GetString(received);
-        public bool isDone => received != null;
         internal virtual void Receive(byte[] body) => received = body;
-        public void Dispose() { }
     }
 
     public sealed class DownloadHandlerBuffer : DownloadHandler { }
@@ -144,7 +126,6 @@ namespace UnityEngine.Networking
         Texture2D made;
 
         public DownloadHandlerTexture() { }
-        public DownloadHandlerTexture(bool readable) { }
 
         public Texture2D texture
         {
@@ -165,6 +146,5 @@ namespace UnityEngine.Networking
     public static class UnityWebRequestTexture
     {
         public static UnityWebRequest GetTexture(string uri) => new UnityWebRequest(uri, "GET", new DownloadHandlerTexture(), null);
-        public static UnityWebRequest GetTexture(string uri, bool nonReadable) => GetTexture(uri);
     }
 }

@@ -18,26 +18,17 @@ namespace UnityEngine
 
         public virtual string name { get => objectName; set => objectName = value; }
         public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() => id;
-        public override string ToString() => name + " (" + GetType().FullName + ")";
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => id;
 
         static bool IsNull(Object o) => (object)o == null || o.destroyed;
         public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !IsNull(o);
 
-        public static Object Instantiate(Object original) => Clone(original, null, false, null, null);
-        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, null, null);
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, false, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, false, position, rotation);
 
         public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target) { }
 
@@ -47,15 +38,6 @@ namespace UnityEngine
                 if (!go.destroyed && go.activeInHierarchy)
                     foreach (var c in go.components) if (c is T t) return t;
             return null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var list = new List<T>();
-            foreach (var go in Engine.objects)
-                if (!go.destroyed && go.activeInHierarchy)
-                    foreach (var c in go.components) if (c is T t) list.Add(t);
-            return list.ToArray();
         }
 
         // Copies a GameObject tree (or the tree of a component) the Unity way: fresh components whose serialized fields are copied,
@@ -117,8 +99,7 @@ namespace UnityEngine
 
     public enum HideFlags
     {
-        None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8,
-        DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
+        None = 0, HideAndDontSave = 61
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -8,12 +8,10 @@ namespace UnityEngine
     {
         [SerializeField] float m_Alpha = 1f;
         [SerializeField] bool m_Interactable = true;
-        [SerializeField] bool m_BlocksRaycasts = true;
         [SerializeField] bool m_IgnoreParentGroups;
 
         public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
         public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-        public bool blocksRaycasts { get => m_BlocksRaycasts; set => m_BlocksRaycasts = value; }
         public bool ignoreParentGroups { get => m_IgnoreParentGroups; set => m_IgnoreParentGroups = value; }
 
         internal override string ShowState() => m_Alpha != 1f ? "[alpha=" + Engine.Num(m_Alpha) + "]" : null;
@@ -25,11 +23,8 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         [SerializeField] Color m_Color = Color.white;
-        [SerializeField] bool m_RaycastTarget = true;
 
         public virtual Color color { get => m_Color; set => m_Color = value; }
-        public bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
-        public RectTransform rectTransform => transform as RectTransform;
     }
 
     public class MaskableGraphic : Graphic { }
@@ -38,12 +33,9 @@ namespace UnityEngine.UI
     {
         [SerializeField] Sprite m_Sprite;
         [SerializeField] float m_FillAmount = 1f;
-        [SerializeField] bool m_PreserveAspect;
 
         public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
         public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
-        public bool preserveAspect { get => m_PreserveAspect; set => m_PreserveAspect = value; }
-        public void SetNativeSize() { }
 
         internal override string ShowState() =>
             "[img " + ColorUtility.ShowHex(color) + (m_Sprite != null ? " sprite=" + m_Sprite.name : "")
@@ -67,10 +59,8 @@ namespace UnityEngine.UI
     public class Selectable : MonoBehaviour
     {
         [SerializeField] bool m_Interactable = true;
-        [SerializeField] Graphic m_TargetGraphic;
 
         public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-        public Graphic targetGraphic { get => m_TargetGraphic; set => m_TargetGraphic = value; }
 
         // As Unity: the own flag and every CanvasGroup above (up to one that ignores its parents) must allow interaction.
         public virtual bool IsInteractable()
@@ -107,7 +97,6 @@ namespace UnityEngine.UI
         public ToggleEvent onValueChanged = new ToggleEvent();
 
         public bool isOn { get => m_IsOn; set => Set(value, true); }
-        public void SetIsOnWithoutNotify(bool value) => Set(value, false);
 
         void Set(bool value, bool notify)
         {
@@ -134,7 +123,6 @@ namespace UnityEngine.UI
         public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value, true); } }
         public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value, true); } }
         public float value { get => m_Value; set => Set(value, true); }
-        public void SetValueWithoutNotify(float input) => Set(input, false);
 
         void Set(float input, bool notify)
         {

@@ -8,13 +8,7 @@ namespace AnyThinkAds.Api
     public interface ATBannerAdListener
     {
         void onAdLoad(string placementId);
-        void onAdLoadFail(string placementId, string code, string message);
         void onAdImpress(string placementId, ATCallbackInfo callbackInfo);
-        void onAdClick(string placementId, ATCallbackInfo callbackInfo);
-        void onAdAutoRefresh(string placementId, ATCallbackInfo callbackInfo);
-        void onAdAutoRefreshFail(string placementId, string code, string message);
-        void onAdClose(string placementId);
-        void onAdCloseButtonTapped(string placementId, ATCallbackInfo callbackInfo);
     }
 
     public class ATBannerAdLoadingExtra
@@ -22,9 +16,7 @@ namespace AnyThinkAds.Api
         public const string kATBannerAdLoadingExtraBannerAdSizeStruct = "banner_ad_size_struct";
         public const string kATBannerAdLoadingExtraAdaptiveWidth = "adaptive_width";
         public const string kATBannerAdLoadingExtraAdaptiveOrientation = "adaptive_orientation";
-        public const int kATBannerAdLoadingExtraAdaptiveOrientationCurrent = 0;
         public const int kATBannerAdLoadingExtraAdaptiveOrientationPortrait = 1;
-        public const int kATBannerAdLoadingExtraAdaptiveOrientationLandscape = 2;
     }
 
     public class ATSize

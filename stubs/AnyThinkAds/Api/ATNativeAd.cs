@@ -8,13 +8,7 @@ namespace AnyThinkAds.Api
     public interface ATNativeAdListener
     {
         void onAdLoaded(string placementId);
-        void onAdLoadFail(string placementId, string code, string message);
         void onAdImpressed(string placementId, ATCallbackInfo callbackInfo);
-        void onAdClicked(string placementId, ATCallbackInfo callbackInfo);
-        void onAdVideoStart(string placementId);
-        void onAdVideoEnd(string placementId);
-        void onAdVideoProgress(string placementId, int progress);
-        void onAdCloseButtonClicked(string placementId, ATCallbackInfo callbackInfo);
     }
 
     public class ATNativeAdLoadingExtra

@@ -8,7 +8,6 @@ namespace AnyThinkAds.Api
     public interface ATSDKInitListener
     {
         void initSuccess();
-        void initFail(string msg);
     }
 
     public interface ATGetUserLocationListener
@@ -18,12 +17,9 @@ namespace AnyThinkAds.Api
 
     public class ATSDKAPI
     {
-        public const int PERSONALIZED = 0;
-        public const int NONPERSONALIZED = 1;
         public const int UNKNOWN = 2;
         public const int kATUserLocationUnknown = 0;
         public const int kATUserLocationInEU = 1;
-        public const int kATUserLocationOutOfEU = 2;
 
         internal static readonly ATSDKAPIClient client = new ATSDKAPIClient();
 
