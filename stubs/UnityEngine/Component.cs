@@ -6,12 +6,12 @@ namespace UnityEngine
     {
         internal GameObject go;
 
-        public GameObject gameObject => go;
-        public Transform transform => go.transform;
-        public override string name { get => go.name; set => go.name = value; }
+        public GameObject gameObject => this.Live().go;
+        public Transform transform => this.Live().go.transform;
+        public override string name { get => this.Live().go.name; set => this.Live().go.name = value; }
 
-        public T GetComponent<T>() => go.GetComponent<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponent<T>() => this.Live().go.GetComponent<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => this.Live().go.GetComponentsInChildren<T>(includeInactive);
 
         // The state that EnginePlayer.Show prints for this component, or null.
         internal virtual string ShowState() => null;
@@ -23,15 +23,15 @@ namespace UnityEngine
 
         public bool enabled
         {
-            get => m_Enabled;
+            get => this.Live().m_Enabled;
             set
             {
-                if (m_Enabled == value) return;
+                if (this.Live().m_Enabled == value) return;
                 m_Enabled = value;
                 if (this is MonoBehaviour b) Engine.RefreshBehaviour(b);
             }
         }
 
-        public bool isActiveAndEnabled => m_Enabled && go.activeInHierarchy;
+        public bool isActiveAndEnabled => this.Live().m_Enabled && go.activeInHierarchy;
     }
 }

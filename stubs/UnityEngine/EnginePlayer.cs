@@ -101,7 +101,7 @@ namespace UnityEngine
 
         static bool Visible(GameObject g) => !g.destroyed && g.active && g.hideFlags == HideFlags.None;
 
-        static IEnumerable<GameObject> Roots() => Engine.objects.Where(g => g.transform.parentTransform == null && Visible(g)).ToList();
+        static IEnumerable<GameObject> Roots() => Engine.objects.Where(g => Visible(g) && g.transform.parentTransform == null).ToList();
 
         // Depth-first over the active, visible objects below go (and go itself when self).
         static IEnumerable<GameObject> Walk(GameObject go, bool self)
@@ -220,7 +220,7 @@ namespace UnityEngine
                 Call(b, b.messages.Awake);
                 active = b.go.activeInHierarchy;
             }
-            bool on = active && b.enabled && !b.destroyed;
+            bool on = active && !b.destroyed && b.enabled;
             if (on && !b.onEnabled) { b.onEnabled = true; Call(b, b.messages.OnEnable); }
             else if (!on && b.onEnabled) { b.onEnabled = false; Call(b, b.messages.OnDisable); }
             if (!active) foreach (var c in b.routines.ToArray()) Finish(c);

@@ -9,7 +9,8 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true;
         internal bool asset;   // part of a loaded prefab: outside the scene, no messages
-        public Transform transform { get; private set; }
+        Transform tr;
+        public Transform transform { get => this.Live().tr; private set => tr = value; }
 
         public GameObject(string name) : this(name, false, false) { }
 
@@ -23,13 +24,13 @@ namespace UnityEngine
             if (!asset) Engine.Register(this);
         }
 
-        public GameObject gameObject => this;
-        public bool activeSelf => active;
-        public bool activeInHierarchy => active && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy);
+        public GameObject gameObject => this.Live();
+        public bool activeSelf => this.Live().active;
+        public bool activeInHierarchy => this.Live().active && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
-            if (active == value || destroyed) return;
+            if (this.Live().active == value) return;
             active = value;
             Engine.Refresh(this);
         }
@@ -38,6 +39,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            this.Live();
             if (typeof(Transform).IsAssignableFrom(type))
             {
                 if (type == typeof(RectTransform) && !(transform is RectTransform)) ReplaceTransform(new RectTransform());
@@ -63,20 +65,20 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (var c in components) if (c is T t) return t;
+            foreach (var c in this.Live().components) if (c is T t) return t;
             return default;
         }
 
         public Component GetComponent(Type type)
         {
-            foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
+            foreach (var c in this.Live().components) if (type.IsInstanceOfType(c)) return c;
             return null;
         }
 
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
-            foreach (var c in components) if (c is T t) list.Add(t);
+            foreach (var c in this.Live().components) if (c is T t) list.Add(t);
             return list.ToArray();
         }
 

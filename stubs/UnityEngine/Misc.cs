@@ -155,18 +155,18 @@ namespace UnityEngine
         [SerializeField] AudioClip m_Clip;
         [SerializeField] float m_Volume = 1f;
 
-        public AudioClip clip { get => m_Clip; set => m_Clip = value; }
-        public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
+        public AudioClip clip { get => this.Live().m_Clip; set => this.Live().m_Clip = value; }
+        public float volume { get => this.Live().m_Volume; set => this.Live().m_Volume = Mathf.Clamp01(value); }
         public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            if (m_Clip == null) return;
+            if (this.Live().m_Clip == null) return;
             isPlaying = true;
             Console.WriteLine("[Audio] " + m_Clip.name);
         }
 
-        public void Stop() => isPlaying = false;
+        public void Stop() => this.Live().isPlaying = false;
     }
 
     public sealed class AudioClip : Object { }
@@ -223,7 +223,7 @@ namespace UnityEngine
     public sealed class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() => this.Live().isPlaying = true;
     }
 
     public sealed class Camera : Behaviour

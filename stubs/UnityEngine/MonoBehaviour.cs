@@ -16,7 +16,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new ArgumentNullException(nameof(routine));
-            if (destroyed || !go.activeInHierarchy || go.asset)
+            if (!this.Live().go.activeInHierarchy || go.asset)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
@@ -24,9 +24,9 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
 
-        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
+        public void Invoke(string methodName, float time) => Engine.AddInvoke(this.Live(), methodName, time, -1);
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this.Live(), methodName, time, repeatRate);
+        public void CancelInvoke() => Engine.CancelInvoke(this.Live(), null);
     }
 
     public sealed class Coroutine : YieldInstruction

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: UnityEngine.Object (null semantics of destroyed objects, Instantiate, Destroy, FindObjectOfType)
+// Stand-in for the Unity engine: UnityEngine.Object (null semantics of destroyed objects, MissingReferenceException on their
+// members, Instantiate, Destroy, FindObjectOfType)
 // and the serialization rules that Instantiate copies fields by.
 using System;
 using System.Collections;
@@ -16,7 +17,7 @@ namespace UnityEngine
         internal bool destroyed;
         string objectName = "";
 
-        public virtual string name { get => objectName; set => objectName = value; }
+        public virtual string name { get => this.Live().objectName; set => this.Live().objectName = value; }
         public HideFlags hideFlags { get; set; }
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => id;
@@ -95,6 +96,18 @@ namespace UnityEngine
             }
             return copy;
         }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
+    // As in Unity: a destroyed object still compares equal to null, and the members that scripts call on it throw.
+    internal static class LiveObject
+    {
+        internal static T Live<T>(this T o) where T : Object => !o.destroyed ? o
+            : throw new MissingReferenceException("The object of type " + o.GetType().Name + " has been destroyed but you are still trying to access it.");
     }
 
     public enum HideFlags

@@ -9,17 +9,20 @@ namespace UnityEngine
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
 
-        public Vector3 localPosition { get; set; }
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
-        public Vector3 localScale { get; set; } = Vector3.one;
+        Vector3 m_LocalPosition, m_LocalScale = Vector3.one;
+        Quaternion m_LocalRotation = Quaternion.identity;
 
-        public Transform parent { get => parentTransform; set => SetParent(value, true); }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
+        public Vector3 localPosition { get => this.Live().m_LocalPosition; set => this.Live().m_LocalPosition = value; }
+        public Quaternion localRotation { get => this.Live().m_LocalRotation; set => this.Live().m_LocalRotation = value; }
+        public Vector3 localScale { get => this.Live().m_LocalScale; set => this.Live().m_LocalScale = value; }
+
+        public Transform parent { get => this.Live().parentTransform; set => SetParent(value, true); }
+        public int childCount => this.Live().children.Count;
+        public Transform GetChild(int index) => this.Live().children[index];
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (ReferenceEquals(p, parentTransform)) return;
+            if (ReferenceEquals(p, this.Live().parentTransform)) return;
             for (var t = p; t != null; t = t.parentTransform)
                 if (t == this) throw new InvalidOperationException("Cannot make " + name + " a child of itself");
             Vector3 pos = position, scale = lossyScale;
@@ -43,7 +46,7 @@ namespace UnityEngine
         // Direct child by name, or a path of names through direct children ("a/b"); inactive children included.
         public Transform Find(string n)
         {
-            Transform current = this;
+            Transform current = this.Live();
             foreach (var part in n.Split('/'))
             {
                 current = current.children.Find(c => c.go.name == part);
@@ -56,7 +59,7 @@ namespace UnityEngine
 
         public void SetSiblingIndex(int index)
         {
-            if (parentTransform == null) return;
+            if (this.Live().parentTransform == null) return;
             var list = parentTransform.children;
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Xunit;
 
 namespace Sudoku.Tests
 {
@@ -28,7 +29,8 @@ namespace Sudoku.Tests
         public static List<string> Shown(string screen, string name) =>
             Regex.Matches(screen, "^" + Regex.Escape(name) + "(?: .*)?\\n(?:  .*\\n)*", RegexOptions.Multiline).Select(m => m.Value).ToList();
 
-        /// <summary>Runs the host on these commands (one a line) and returns what it printed.</summary>
+        /// <summary>Runs the host on these commands (one a line) and returns what it printed. An exception on its standard error
+        /// fails the test, but for MissingReferenceException, which Unity's console shows too.</summary>
         public string Run(params string[] commands)
         {
             var info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))
@@ -40,12 +42,16 @@ namespace Sudoku.Tests
             };
             info.Environment["UNITY_PERSISTENT_DATA_PATH"] = DataPath;
             using var process = Process.Start(info);
-            process.ErrorDataReceived += (s, e) => { };
+            var errors = new List<string>();
+            process.ErrorDataReceived += (s, e) => { lock (errors) if (e.Data != null) errors.Add(e.Data); };
             process.BeginErrorReadLine();
             process.StandardInput.Write(string.Join("\n", commands) + "\n");
             process.StandardInput.Close();
             string output = process.StandardOutput.ReadToEnd();
             if (!process.WaitForExit(120000)) process.Kill();
+            process.WaitForExit();
+            var thrown = errors.Where(l => Regex.IsMatch(l, "[\\w.]*Exception\\b(?![(.])") && !l.Contains("MissingReferenceException")).ToList();
+            Assert.True(thrown.Count == 0, "The host threw:\n" + string.Join("\n", thrown));
             return output;
         }
 

@@ -156,5 +156,18 @@ namespace Sudoku.Tests
             string simple = host.Saved("Simple");
             Assert.Equal(("[1,2]", "[1]", "[3]", "[]"), (Json(simple, "UnlockButNotFinished"), Json(simple, "Selected"), Json(simple, "LockAD"), Json(simple, "Finished")));
         }
+
+        [Fact]
+        public void HomeRightAfterTheLastMistakeLeavesTheSaveDeletedAndRebuildsNoBoard()
+        {
+            using var host = new HostRun();
+            // The last wrong digit's 1000 ms task is still pending when the board closes; it must stop at the destroyed cell.
+            string screen = host.Run(Cmds(Agree, "click SelectLevel", "wait 500", "click SimpleSV/Content/1", "wait 1000",
+                Mistakes("Simple_1", 3), "click QuitBtn", "click HomeBtn", "wait 1500", "show"));
+            Assert.Null(host.Saved("Simple_1"));
+            Assert.Single(Regex.Matches(screen, "ct_play_easy_times"));
+            Assert.DoesNotMatch("(?m)^(GridItemManager|NumberItemManager|GameWindowManager)$", screen);
+            Assert.Matches("(?m)^ThemeManager$", screen);
+        }
     }
 }
