@@ -43,13 +43,7 @@ namespace Game.View
         {
             if (gameObject == null)
             {
-                GameObject prefab = Resources.Load<GameObject>(resName);
-                if (prefab == null)
-                {
-                    Debug.LogError("BaseWindow: no view at " + resName);
-                    return;
-                }
-                gameObject = Object.Instantiate(prefab, parent);
+                gameObject = Object.Instantiate(Resources.Load<GameObject>(resName), parent);
                 gameObject.name = gameObject.name.Replace("(Clone)", "");
                 transform = gameObject.transform;
                 Awake();

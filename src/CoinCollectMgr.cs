@@ -20,11 +20,6 @@ public class CoinCollectMgr : MonoSingleton<CoinCollectMgr>
     /// </summary>
     public void PlayAnimation(Vector3 from, Vector3 to, Action onComplete, int count, CoinOrDiamond type)
     {
-        if (count <= 0)
-        {
-            onComplete?.Invoke();
-            return;
-        }
         string key = type.ToString();
         GameObject prefab = ModuleManager.Instance.resManager.Load3DGameObject(key);
         int left = count;

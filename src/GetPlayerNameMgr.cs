@@ -8,7 +8,7 @@ public class GetPlayerNameMgr
     private static List<PlayerName> playerNames;
 
     /// <summary>
-    /// A random name from the config, loaded on first use; the current name when the list is empty.
+    /// A random name from the config, loaded on first use.
     /// </summary>
     public static string GetPlayerName()
     {
@@ -16,10 +16,6 @@ public class GetPlayerNameMgr
         {
             string jsonData = ModuleManager.Instance.resManager.LoadConfig("PlayerName");
             playerNames = ModuleManager.Instance.jsonManager.JsonToObject<List<PlayerName>>(jsonData);
-        }
-        if (playerNames == null || playerNames.Count == 0)
-        {
-            return StaticConstVariable.gameData.name;
         }
         return playerNames[UnityEngine.Random.Range(0, playerNames.Count)].Name;
     }

@@ -20,14 +20,11 @@ public class PlayerLevelManager : MonoSingleton<PlayerLevelManager>
     }
 
     /// <summary>
-    /// The entry whose Level equals gameData.playerLevel; the last entry when the saved level is
-    /// not in the table.
+    /// The entry whose Level equals gameData.playerLevel.
     /// </summary>
     public PlayerLevel GetCurrentPlayerLevel()
     {
-        List<PlayerLevel> list = StaticConstVariable.playerLevelList;
-        PlayerLevel level = list.Find(item => item.Level == StaticConstVariable.gameData.playerLevel);
-        return level ?? list[list.Count - 1];
+        return StaticConstVariable.playerLevelList.Find(item => item.Level == StaticConstVariable.gameData.playerLevel);
     }
 
     /// <summary>

@@ -19,7 +19,6 @@ public class PoolManager : MonoSingleton<PoolManager>
     public GameObject CreateObject(string key, GameObject prefab, Transform parent)
     {
         List<GameObject> free = GetList(pooled, key);
-        free.RemoveAll(go => go == null);
         GameObject obj;
         if (free.Count > 0)
         {
@@ -39,20 +38,16 @@ public class PoolManager : MonoSingleton<PoolManager>
     }
 
     /// <summary>
-    /// Deactivates go under parent and keeps it for its key; collecting it twice keeps it once.
+    /// Deactivates go under parent and keeps it for its key.
     /// </summary>
     public void CollectObject(GameObject go, Transform parent)
     {
-        if (go == null)
-            return;
         go.SetActive(false);
         go.transform.SetParent(parent, false);
         string key;
         if (keys.TryGetValue(go, out key))
         {
-            List<GameObject> free = GetList(pooled, key);
-            if (!free.Contains(go))
-                free.Add(go);
+            GetList(pooled, key).Add(go);
         }
     }
 
@@ -62,7 +57,6 @@ public class PoolManager : MonoSingleton<PoolManager>
     public void CollectObjectByKey(string key, Transform parent)
     {
         List<GameObject> all = GetList(created, key);
-        all.RemoveAll(go => go == null);
         foreach (GameObject go in all.ToArray())
         {
             if (go.activeSelf)

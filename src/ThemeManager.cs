@@ -37,18 +37,12 @@ public class ThemeManager : SingletonMono<ThemeManager>
     }
 
     /// <summary>
-    /// The colour of the id in the current theme; white when the config lacks it.
+    /// The colour of the id in the current theme.
     /// </summary>
     public Color GetColorById(ThemeColorId id)
     {
-        Dictionary<string, string> colors;
-        string html;
         Color color;
-        if (themeColors != null && themeColors.TryGetValue(themeType.ToString(), out colors)
-            && colors.TryGetValue(id.ToString(), out html) && ColorUtility.TryParseHtmlString(html, out color))
-        {
-            return color;
-        }
-        return Color.white;
+        ColorUtility.TryParseHtmlString(themeColors[themeType.ToString()][id.ToString()], out color);
+        return color;
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the CircularScrollView package's UICircularScrollView (the level list). View layout it expects:
-// the object carrying UICircularScrollView has a direct child "Content" whose first INACTIVE child is the cell template
-// (or m_CellGameObject is set); ShowList(n) clones it n times under Content, active, named "1".."n" after their index.
+// the object carrying UICircularScrollView has a direct child "Content" whose first INACTIVE child is the cell template;
+// ShowList(n) clones it n times under Content, active, named "1".."n" after their index.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,7 +9,6 @@ namespace CircularScrollView
 {
     public class UICircularScrollView : MonoBehaviour
     {
-        public GameObject m_CellGameObject;
         Action<GameObject, int> callback;
         readonly List<GameObject> cells = new List<GameObject>();
 
@@ -18,23 +17,15 @@ namespace CircularScrollView
             callback = callBack;
         }
 
-        // Makes exactly count cells, indices 1..count, reusing the ones already there, and calls back for each.
+        // Makes count cells, indices 1..count, reusing the ones already there, and calls back for each.
         public void ShowList(int count)
         {
             Transform content = transform.Find("Content");
-            GameObject template = m_CellGameObject;
-            if (template == null)
+            GameObject template = null;
+            for (int i = 0; i < content.childCount && template == null; i++)
             {
-                for (int i = 0; i < content.childCount && template == null; i++)
-                {
-                    GameObject child = content.GetChild(i).gameObject;
-                    if (!child.activeSelf && !cells.Contains(child)) template = child;
-                }
-            }
-            while (cells.Count > count)
-            {
-                Destroy(cells[cells.Count - 1]);
-                cells.RemoveAt(cells.Count - 1);
+                GameObject child = content.GetChild(i).gameObject;
+                if (!child.activeSelf && !cells.Contains(child)) template = child;
             }
             while (cells.Count < count)
             {

@@ -146,7 +146,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
-        static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+        static readonly List<Object> destroys = new List<Object>();
         static readonly Dictionary<Type, Messages> messageCache = new Dictionary<Type, Messages>();
         static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
         const double Epsilon = 1e-6;
@@ -279,7 +279,6 @@ namespace UnityEngine
                 case WaitForSeconds _: return Time.timeAsDouble + Epsilon >= c.until;
                 case Coroutine other: return other.done;
                 case AsyncOperation op: return op.isDone;
-                case CustomYieldInstruction y: return !y.keepWaiting;
                 default: return true;
             }
         }
@@ -325,24 +324,23 @@ namespace UnityEngine
             invokes.RemoveAll(e => e.dead || e.owner.destroyed);
         }
 
-        // Destroy: at the end of the frame (or after t seconds of scaled time)
-        internal static void Destroy(Object obj, float t)
+        // Destroy: at the end of the frame
+        internal static void Destroy(Object obj)
         {
-            if ((object)obj != null && !obj.destroyed) destroys.Add(new KeyValuePair<Object, double>(obj, Time.timeAsDouble + Math.Max(0f, t)));
+            if ((object)obj != null && !obj.destroyed) destroys.Add(obj);
         }
 
         static void RunDestroys()
         {
-            for (int round = 0; round < 10; round++)
+            for (int round = 0; round < 10 && destroys.Count > 0; round++)
             {
-                var due = destroys.Where(d => d.Value <= Time.timeAsDouble + Epsilon).ToList();
-                if (due.Count == 0) return;
-                destroys.RemoveAll(d => d.Value <= Time.timeAsDouble + Epsilon);
-                foreach (var d in due) DestroyNow(d.Key);
+                var due = destroys.ToList();
+                destroys.Clear();
+                foreach (var d in due) DestroyNow(d);
             }
         }
 
-        internal static void DestroyNow(Object obj)
+        static void DestroyNow(Object obj)
         {
             if ((object)obj == null || obj.destroyed) return;
             switch (obj)

@@ -9,8 +9,8 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true;
         internal bool asset;   // part of a loaded prefab: outside the scene, no messages
-        Transform tr;
-        public Transform transform { get => this.Live().tr; private set => tr = value; }
+        readonly Transform tr;
+        public Transform transform => this.Live().tr;
 
         public GameObject(string name) : this(name, false, false) { }
 
@@ -18,9 +18,9 @@ namespace UnityEngine
         {
             this.name = name;
             this.asset = asset;
-            transform = rect ? new RectTransform() : new Transform();
-            transform.go = this;
-            this.components.Add(transform);
+            tr = rect ? new RectTransform() : new Transform();
+            tr.go = this;
+            this.components.Add(tr);
             if (!asset) Engine.Register(this);
         }
 
@@ -39,47 +39,15 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            this.Live();
-            if (typeof(Transform).IsAssignableFrom(type))
-            {
-                if (type == typeof(RectTransform) && !(transform is RectTransform)) ReplaceTransform(new RectTransform());
-                return transform;
-            }
-            var c = Engine.Create(type, this);
+            var c = Engine.Create(type, this.Live());
             if (c is MonoBehaviour b) Engine.RefreshBehaviour(b);
             return c;
-        }
-
-        // AddComponent<RectTransform> on an object with a plain Transform swaps it, as in Unity.
-        void ReplaceTransform(Transform t)
-        {
-            t.go = this;
-            t.CopyLocal(transform);
-            t.parentTransform = transform.parentTransform;
-            if (t.parentTransform != null) t.parentTransform.children[t.parentTransform.children.IndexOf(transform)] = t;
-            foreach (var child in transform.children) { child.parentTransform = t; t.children.Add(child); }
-            transform.destroyed = true;
-            components[0] = t;
-            transform = t;
         }
 
         public T GetComponent<T>()
         {
             foreach (var c in this.Live().components) if (c is T t) return t;
             return default;
-        }
-
-        public Component GetComponent(Type type)
-        {
-            foreach (var c in this.Live().components) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (var c in this.Live().components) if (c is T t) list.Add(t);
-            return list.ToArray();
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)

@@ -15,9 +15,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random();
+        static readonly System.Random rng = new System.Random();
 
-        public static void InitState(int seed) => rng = new System.Random(seed);
         public static int Range(int min, int max) => min < max ? rng.Next(min, max) : min;
     }
 
@@ -157,36 +156,13 @@ namespace UnityEngine
 
     public static class ColorUtility
     {
+        // The "#RRGGBB" form, the one the views and configs use.
         public static bool TryParseHtmlString(string htmlString, out Color color)
         {
             color = new Color(0, 0, 0, 1);
-            if (string.IsNullOrEmpty(htmlString)) return false;
-            string s = htmlString.Trim();
-            if (s[0] != '#')
-            {
-                switch (s.ToLowerInvariant())
-                {
-                    case "red": s = "#FF0000"; break;
-                    case "green": s = "#008000"; break;
-                    case "blue": s = "#0000FF"; break;
-                    case "white": s = "#FFFFFF"; break;
-                    case "black": s = "#000000"; break;
-                    case "yellow": s = "#FFFF00"; break;
-                    case "grey": case "gray": s = "#808080"; break;
-                    case "orange": s = "#FFA500"; break;
-                    default: return false;
-                }
-            }
-            string hex = s.Substring(1);
-            if (hex.Length == 3 || hex.Length == 4)
-            {
-                var sb = new System.Text.StringBuilder();
-                foreach (char ch in hex) sb.Append(ch).Append(ch);
-                hex = sb.ToString();
-            }
-            if ((hex.Length != 6 && hex.Length != 8) || !uint.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uint v)) return false;
-            if (hex.Length == 6) v = (v << 8) | 0xFF;
-            color = new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
+            if (htmlString == null || htmlString.Length != 7 || htmlString[0] != '#'
+                || !uint.TryParse(htmlString.Substring(1), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uint v)) return false;
+            color = new Color32((byte)(v >> 16), (byte)(v >> 8), (byte)v, 255);
             return true;
         }
 

@@ -108,7 +108,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319
+        Escape = 27
     }
 
     // Keys come from EnginePlayer.Key: down during the next frame only.
@@ -157,73 +157,32 @@ namespace UnityEngine
 
         public AudioClip clip { get => this.Live().m_Clip; set => this.Live().m_Clip = value; }
         public float volume { get => this.Live().m_Volume; set => this.Live().m_Volume = Mathf.Clamp01(value); }
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            if (this.Live().m_Clip == null) return;
-            isPlaying = true;
-            Console.WriteLine("[Audio] " + m_Clip.name);
+            if (this.Live().m_Clip != null) Console.WriteLine("[Audio] " + m_Clip.name);
         }
 
-        public void Stop() => this.Live().isPlaying = false;
+        public void Stop() => this.Live();
     }
 
     public sealed class AudioClip : Object { }
 
     public sealed class Sprite : Object { }
 
-    public class Texture : Object
-    {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
-    }
-
-    public sealed class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-
-        // Takes the size from a PNG or JPEG header; the pixels are not kept.
-        public bool LoadImage(byte[] data)
-        {
-            if (data == null || data.Length < 24) return false;
-            if (data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
-            {
-                width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
-                height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
-                return true;
-            }
-            if (data[0] != 0xFF || data[1] != 0xD8) return false;
-            for (int i = 2; i + 8 < data.Length; )
-            {
-                if (data[i] != 0xFF) return false;
-                int marker = data[i + 1], length = data[i + 2] << 8 | data[i + 3];
-                if (marker >= 0xC0 && marker <= 0xC2)
-                {
-                    height = data[i + 5] << 8 | data[i + 6];
-                    width = data[i + 7] << 8 | data[i + 8];
-                    return true;
-                }
-                i += 2 + length;
-            }
-            return false;
-        }
-    }
+    // A downloaded image: the game only hands it on, so its pixels are not kept.
+    public sealed class Texture2D : Object { }
 
     public sealed class TextAsset : Object
     {
-        readonly byte[] data;
-
-        internal TextAsset(byte[] bytes, string text) { data = bytes; this.text = text; }
+        internal TextAsset(string text) { this.text = text; }
 
         public string text { get; }
-        public byte[] bytes => data;
     }
 
     public sealed class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => this.Live().isPlaying = true;
+        public void Play() => this.Live();
     }
 
     public sealed class Camera : Behaviour

@@ -47,11 +47,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public abstract class CustomYieldInstruction
-    {
-        public abstract bool keepWaiting { get; }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public virtual bool isDone => true;

@@ -21,7 +21,6 @@ namespace UnityEngine.Networking
 
         public string url { get; set; }
         public string method { get; set; } = "GET";
-        public int timeout { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public DownloadHandler downloadHandler { get; set; }
         public long responseCode { get; private set; }
@@ -52,11 +51,10 @@ namespace UnityEngine.Networking
         {
             try
             {
-                if (timeout > 0) cancel.CancelAfter(TimeSpan.FromSeconds(timeout));
                 if (uploadHandler != null)
                 {
                     message.Content = new ByteArrayContent(uploadHandler.data ?? new byte[0]);
-                    message.Content.Headers.TryAddWithoutValidation("Content-Type", uploadHandler.contentType ?? "application/octet-stream");
+                    message.Content.Headers.TryAddWithoutValidation("Content-Type", "application/octet-stream");
                 }
                 foreach (var h in headers)
                 {
@@ -74,7 +72,7 @@ namespace UnityEngine.Networking
                 if (responseCode >= 400) End(Result.ProtocolError, "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase);
                 else End(Result.Success, null);
             }
-            catch (OperationCanceledException) { End(Result.ConnectionError, "Request timeout"); }
+            catch (OperationCanceledException) { End(Result.ConnectionError, "Request aborted"); }
             catch (HttpRequestException e) when (e.InnerException is SocketException s && s.SocketErrorCode == SocketError.HostNotFound)
             {
                 End(Result.ConnectionError, "Cannot resolve destination host");
@@ -102,7 +100,6 @@ namespace UnityEngine.Networking
     public abstract class UploadHandler
     {
         public byte[] data { get; protected set; }
-        public string contentType { get; set; }
     }
 
     public sealed class UploadHandlerRaw : UploadHandler
@@ -131,11 +128,7 @@ namespace UnityEngine.Networking
         {
             get
             {
-                if (made == null && data != null)
-                {
-                    made = new Texture2D(2, 2);
-                    made.LoadImage(data);
-                }
+                if (made == null && data != null) made = new Texture2D();
                 return made;
             }
         }

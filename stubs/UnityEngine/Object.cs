@@ -26,11 +26,10 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent);
 
-        public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
+        public static void Destroy(Object obj) => Engine.Destroy(obj);
         public static void DontDestroyOnLoad(Object target) { }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -43,7 +42,7 @@ namespace UnityEngine
 
         // Copies a GameObject tree (or the tree of a component) the Unity way: fresh components whose serialized fields are copied,
         // references into the copied tree remapped to the copies; then Awake/OnEnable when the copy is active in the scene.
-        static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
+        static Object Clone(Object original, Transform parent)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -60,16 +59,14 @@ namespace UnityEngine
             foreach (var c in components) Serializer.CopyFields(c, (Component)map[c], map);
             root.name = source.name + "(Clone)";
             Transform rt = root.transform, st = source.transform;
-            if (parent == null || worldPositionStays)
+            if (parent == null)
             {
                 rt.localPosition = st.position;
                 rt.localRotation = st.rotation;
                 rt.localScale = st.lossyScale;
             }
-            if (position.HasValue) rt.localPosition = position.Value;
-            if (rotation.HasValue) rt.localRotation = rotation.Value;
             foreach (var go in made) Engine.Register(go);
-            if (parent != null) rt.SetParent(parent, worldPositionStays || position.HasValue);
+            if (parent != null) rt.SetParent(parent, false);
             Engine.Refresh(root);
             return map[original];
         }

@@ -89,7 +89,7 @@ namespace UnityEngine
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }
 
-        internal virtual void CopyLocal(Transform from)
+        internal void CopyLocal(Transform from)
         {
             localPosition = from.localPosition;
             localRotation = from.localRotation;
@@ -99,22 +99,11 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-
         // With the anchors together the anchored position is the local position's x and y.
         public Vector2 anchoredPosition
         {
             get => new Vector2(localPosition.x, localPosition.y);
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
-        }
-
-        internal override void CopyLocal(Transform from)
-        {
-            base.CopyLocal(from);
-            if (from is RectTransform r) { sizeDelta = r.sizeDelta; anchorMin = r.anchorMin; anchorMax = r.anchorMax; pivot = r.pivot; }
         }
     }
 }

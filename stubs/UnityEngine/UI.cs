@@ -7,12 +7,8 @@ namespace UnityEngine
     public sealed class CanvasGroup : Behaviour
     {
         [SerializeField] float m_Alpha = 1f;
-        [SerializeField] bool m_Interactable = true;
-        [SerializeField] bool m_IgnoreParentGroups;
 
         public float alpha { get => this.Live().m_Alpha; set => this.Live().m_Alpha = Mathf.Clamp01(value); }
-        public bool interactable { get => this.Live().m_Interactable; set => this.Live().m_Interactable = value; }
-        public bool ignoreParentGroups { get => this.Live().m_IgnoreParentGroups; set => this.Live().m_IgnoreParentGroups = value; }
 
         internal override string ShowState() => m_Alpha != 1f ? "[alpha=" + Engine.Num(m_Alpha) + "]" : null;
     }
@@ -62,20 +58,7 @@ namespace UnityEngine.UI
 
         public bool interactable { get => this.Live().m_Interactable; set => this.Live().m_Interactable = value; }
 
-        // As Unity: the own flag and every CanvasGroup above (up to one that ignores its parents) must allow interaction.
-        public virtual bool IsInteractable()
-        {
-            if (!m_Interactable) return false;
-            for (var t = transform; t != null; t = t.parent)
-                foreach (var g in t.gameObject.GetComponents<CanvasGroup>())
-                {
-                    if (g.enabled && !g.interactable) return false;
-                    if (g.enabled && g.ignoreParentGroups) return true;
-                }
-            return true;
-        }
-
-        internal bool Usable => isActiveAndEnabled && IsInteractable();
+        internal bool Usable => isActiveAndEnabled && m_Interactable;
     }
 
     public class Button : Selectable

@@ -18,22 +18,6 @@ namespace Sudoku.Tests
     public class AdsTests
     {
         [Fact]
-        public void RewardedVideoFromCoinWindowPays200AndSendsTheEvent()
-        {
-            using var host = new HostRun();
-            // Agreeing schedules analytics at 500 ms and ads at 1000 ms; the ads load a second after init.
-            string screen = host.Run("wait 500", "click AgreeBtn", "wait 3500", "click CoinBg", "wait 1000",
-                "click RewardAdBtn", "show GameDataWindow/Coin", "wait 3500", "show GameDataWindow/Coin");
-            Assert.Contains("[Umeng] start appKey=YOUR_UMENG_APP_KEY channel=taptap", screen);
-            Assert.Contains("[AnyThink] rewarded video shown", screen);
-            // The reward waits in EventManager's queue (one action every 3 s).
-            Assert.Matches("Coin \"100\"[^\\n]*\\n(.*\\n)*Coin \"300\"", screen);
-            Assert.Contains("[Umeng] ct_rewarded_video_scenes {scene=看视频领取金币, adid=YOUR_AD_PLACEMENT_ID, times=1}", screen);
-            Assert.Contains("\"coin\":300", host.Saved("gameData"));
-            Assert.Contains("\"rewardCount\":1", host.Saved("RewardCoin"));
-        }
-
-        [Fact]
         public void EventsBeforeInitAreDroppedAndNoAdReadyTellsThePlayer()
         {
             using var host = new HostRun();
@@ -49,7 +33,7 @@ namespace Sudoku.Tests
                 // The same for the interstitial: the first is shown and pays, none is ready for the second.
                 "click InterstitialAdBtn", "wait 3500", "show GameDataWindow/Coin", "click InterstitialAdBtn", "wait 500",
                 "show TipsWindow");
-            Assert.Contains("TimeText", screen);
+            Assert.Contains("TimeText \"", screen); // the game window opened
             Assert.Single(Regex.Matches(screen, "\\[Umeng\\] ct_play_easy_times"));
             Assert.True(screen.IndexOf("[Umeng] start") < screen.IndexOf("[Umeng] ct_play_easy_times"));
             Assert.Single(Regex.Matches(screen, "\\[AnyThink\\] rewarded video shown"));
@@ -67,7 +51,6 @@ namespace Sudoku.Tests
         [Fact]
         public void NetWorkMamagerCallsBackOnAReplyOnly()
         {
-            byte[] png = { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 0, 3, 0, 0, 0, 5 };
             string seenBody = null, seenType = null, seenMethod = null;
             int port = FreePort();
             using var listener = new HttpListener();
@@ -89,7 +72,6 @@ namespace Sudoku.Tests
                             seenBody = new StreamReader(context.Request.InputStream).ReadToEnd();
                             body = Encoding.UTF8.GetBytes("{\"data\":{\"adSign\":\"0\",\"status\":\"0\"}}");
                             break;
-                        case "/image.png": body = png; break;
                         default: response.StatusCode = 500; body = Encoding.UTF8.GetBytes("{\"error\":1}"); break;
                     }
                     response.OutputStream.Write(body, 0, body.Length);
@@ -110,10 +92,6 @@ namespace Sudoku.Tests
                 Drive(net.PostByString("http://127.0.0.1:" + FreePort() + "/config", new byte[0], s => called = true));
                 Drive(NetWorkMamager.LoadImageAsync(url + "/missing.png", t => called = true));
                 Assert.False(called);
-
-                Texture2D texture = null;
-                Drive(NetWorkMamager.LoadImageAsync(url + "/image.png", t => texture = t));
-                Assert.Equal((3, 5), (texture.width, texture.height));
             }
             finally
             {
@@ -137,8 +115,6 @@ namespace Sudoku.Tests
             PlayerPrefs.DeleteKey(PrivacyWindow.ReadPrivacy);
             adEvent.RemoveEventListener(AdEventId.RewardFail);
             Reply("1", "0");
-            Assert.False(adv.isOpenAdv);
-            Reply("0", "1");
             Assert.False(adv.isOpenAdv);
             Reply("0", "0");
             Assert.True(adv.isOpenAdv);

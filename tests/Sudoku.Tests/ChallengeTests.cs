@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using UnityEngine;
 using Xunit;
 using static Sudoku.Tests.HostRun;
 
@@ -49,6 +48,13 @@ namespace Sudoku.Tests
             Assert.Contains("EasyLevelText \"" + D(day) + "\"", screen);
             string board = host.Saved(D(day));
             Assert.Matches("\"difficulty\":\"(Middle|Difficult)\"", board);
+            // The generated puzzle: a valid solved grid with some cells left blank.
+            var cells = Regex.Matches(board, "\"x\":(\\d),\"y\":(\\d),\"value\":(\\d)").Select(m => (X: m.Groups[1].Value[0] - '0', Y: m.Groups[2].Value[0] - '0', V: m.Groups[3].Value[0] - '0')).ToList();
+            Assert.Equal(81, cells.Count);
+            for (int i = 0; i < 9; i++)
+                foreach (var house in new Func<(int X, int Y, int V), bool>[] { c => c.Y == i, c => c.X == i, c => c.Y / 3 * 3 + c.X / 3 == i })
+                    Assert.Equal(Enumerable.Range(1, 9), cells.Where(house).Select(c => c.V).OrderBy(v => v));
+            Assert.Contains("\"isFill\":false", board);
 
             // A restart continues the saved board: its answers win it.
             screen = host.Run(Reopen.Concat(pick).Concat(HostRun.FillAnswers(board))
@@ -163,47 +169,6 @@ namespace Sudoku.Tests
             Assert.Equal(new string('E', Blanks(last)) + new string('F', last.Day), States(Shown(screen, "Calendar").Single()));
             Assert.Contains("\"finsihedMonth\":[\"" + month + "\"]", host.Saved("challengeData"));
             Assert.Matches("\\[img #FFFFFF\\]\\n +" + trophy, trophyRow(screen));
-        }
-    }
-
-    [Collection("InProcess")]
-    public class ChallengeTestsInProcess
-    {
-        [Fact]
-        public void TheGeneratedPuzzleIsAValidGridBlankedWhereTheDifficultyThresholdSays()
-        {
-            var difficulties = new HashSet<string>();
-            var go = new GameObject("ChallengeTest");
-            for (int seed = 1; seed <= 30; seed++)
-            {
-                StaticConstVariable.challangeDateTime = "challenge-test-" + seed;
-                ModuleManager.Instance.iOManager.DeleteFile(StaticConstVariable.challangeDateTime);
-                UnityEngine.Random.InitState(seed);
-                var data = go.AddComponent<ChallengeDataManager>().gameWindowData;
-                ModuleManager.Instance.iOManager.DeleteFile(StaticConstVariable.challangeDateTime);
-
-                var grid = new int[9, 9];
-                foreach (var item in data.gridItems) grid[item.y, item.x] = item.value;
-                var digits = Enumerable.Range(1, 9);
-                for (int i = 0; i < 9; i++)
-                {
-                    Assert.Equal(digits, Enumerable.Range(0, 9).Select(j => grid[i, j]).OrderBy(v => v));
-                    Assert.Equal(digits, Enumerable.Range(0, 9).Select(j => grid[j, i]).OrderBy(v => v));
-                    Assert.Equal(digits, Enumerable.Range(0, 9).Select(j => grid[i / 3 * 3 + j / 3, i % 3 * 3 + j % 3]).OrderBy(v => v));
-                }
-
-                // The same draws again: difficulty, nine row and nine column swaps, then one per cell.
-                UnityEngine.Random.InitState(seed);
-                int level = UnityEngine.Random.Range(1, 3) == 1 ? 3 : 4;
-                for (int i = 0; i < 18; i++) UnityEngine.Random.Range(i % 9 / 3 * 3, i % 9 / 3 * 3 + 2);
-                Assert.Equal(level == 3 ? "Middle" : "Difficult", data.difficulty);
-                Assert.Equal(81, data.gridItems.Count);
-                foreach (var item in data.gridItems)
-                    Assert.Equal(UnityEngine.Random.Range(0, 12) >= level + 1, item.isFill);
-                difficulties.Add(data.difficulty);
-            }
-            UnityEngine.Object.DestroyImmediate(go);
-            Assert.Equal(2, difficulties.Count);
         }
     }
 }

@@ -57,10 +57,10 @@ namespace Sudoku.Tests
             var grids = Grids(screen);
             Assert.Equal(Answers, string.Concat(grids[0].Select((c, k) => c.Text == "" ? Answers[k] : c.Text[0])));
             Assert.Equal(45, grids[0].Count(c => c.Text != "")); // the givens of Level/Simple_1
-            Assert.All(Keypads(screen)[0], key => Assert.False(key.Enabled));
+            Assert.Equal(new bool[9], Keypads(screen)[0].Select(key => key.Enabled));
 
             Assert.Equal(new Cell("#BBDEFB", "6", "#325AAF"), grids[1][1]);
-            Assert.All(Keypads(screen)[1], key => Assert.False(key.Enabled));
+            Assert.Equal(new bool[9], Keypads(screen)[1].Select(key => key.Enabled));
             Assert.Equal(new Cell("#F7CFD6", "1", "#C62828"), grids[2][3]);
             Assert.Contains("[Audio] Audio/number-placed", screen);
             Assert.Contains("[Audio] Audio/number-incorrect\n[Vibrate]", screen);
@@ -100,7 +100,7 @@ namespace Sudoku.Tests
 
             Assert.Equal(new[] { empty }, Where(grids[1], (k, c) => c.Bg == "#BBDEFB"));
             Assert.Equal(Enumerable.Range(0, 81).Where(k => k != empty && SameHouse(k, empty)), Where(grids[1], (k, c) => c.Bg == "#E2EBF3"));
-            Assert.All(keypads[0], key => Assert.True(key.Enabled));
+            Assert.Equal(Enumerable.Repeat(true, 9), keypads[0].Select(key => key.Enabled));
             Assert.Contains("TipsBtn [btn]\n", screen);
 
             // 2 is wrong there: the cells of its row, column and box whose answer is 2 turn red.
@@ -112,7 +112,7 @@ namespace Sudoku.Tests
             Assert.Equal(new Cell("#BBDEFB", "4", "#1E4C9A"), grids[3][given]);
             Assert.Equal(fours, Where(grids[3], (k, c) => c.Bg == "#C3D7EA"));
             Assert.Equal(Enumerable.Range(0, 81).Where(k => k != given && SameHouse(k, given) && !fours.Contains(k)), Where(grids[3], (k, c) => c.Bg == "#E2EBF3"));
-            Assert.All(keypads[1], key => Assert.False(key.Enabled));
+            Assert.Equal(new bool[9], keypads[1].Select(key => key.Enabled));
             Assert.Contains("TipsBtn [btn disabled]", screen);
         }
 

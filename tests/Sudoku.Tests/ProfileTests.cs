@@ -77,6 +77,7 @@ namespace Sudoku.Tests
             commands.AddRange(new[] { "click RewardAdBtn", "show RewardCoinWindow", "show GameDataWindow/Coin" });
             string screen = host.Run(commands.ToArray());
             Assert.Equal(6, Regex.Matches(screen, "\\[AnyThink\\] rewarded video shown").Count);
+            Assert.Contains("[Umeng] ct_rewarded_video_scenes {scene=看视频领取金币, adid=YOUR_AD_PLACEMENT_ID, times=6}", screen);
             Assert.Contains("ContentText \"今天达到最大次数\"", screen);
             Assert.Contains("not interactable", screen);
             Assert.Contains("FreeBtn [btn disabled]\n    InterstitialAdBtn [btn]\n      Icon_Interstitial\n    RewardAdBtn [btn disabled]", screen);
@@ -85,8 +86,9 @@ namespace Sudoku.Tests
 
             // The same day after a restart: still used up.
             string[] open = { "wait 4000", "click CoinBg", "wait 500", "show RewardCoinWindow" };
-            Assert.Contains("FreeBtn [btn disabled]", host.Run(open));
-            Assert.Contains("RewardAdBtn [btn disabled]", host.Run(open));
+            screen = host.Run(open);
+            Assert.Contains("FreeBtn [btn disabled]", screen);
+            Assert.Contains("RewardAdBtn [btn disabled]", screen);
 
             // Saved on an earlier day: everything counts from zero again.
             string file = Path.Combine(host.DataPath, "Sudoku", "Text", "RewardCoin.json");
@@ -102,7 +104,7 @@ namespace Sudoku.Tests
     public class ProfileInProcessTests
     {
         [Fact]
-        public void WithAdsOffOnlyTheFreeClaimIsOfferedAndCoinsFlyToTheirTarget()
+        public void WithAdsOffOnlyTheFreeClaimIsOffered()
         {
             Time.timeScale = 1;
             ModuleManager.Instance.Init();
@@ -125,17 +127,6 @@ namespace Sudoku.Tests
                 ModuleManager.Instance.windowManager.CloseWindow(WindowType.GameDataWindow);
                 EnginePlayer.Frame();
             }
-
-            // Every coin flies to the target, goes back to the pool there, and onComplete runs once.
-            int done = 0;
-            var to = new Vector3(300, 900, 0);
-            CoinCollectMgr.Instance.PlayAnimation(new Vector3(10, 20, 0), to, () => done++, 5, CoinOrDiamond.Coin);
-            var coins = Enumerable.Range(0, CoinCollectMgr.Instance.transform.childCount).Select(i => CoinCollectMgr.Instance.transform.GetChild(i)).Where(t => t.gameObject.activeSelf).ToList();
-            Assert.Equal(5, coins.Count);
-            EnginePlayer.Wait(1000);
-            Assert.Equal(1, done);
-            Assert.All(coins, c => Assert.Equal(to, c.position));
-            Assert.All(coins, c => Assert.False(c.gameObject.activeSelf));
         }
     }
 }

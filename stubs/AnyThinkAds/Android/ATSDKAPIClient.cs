@@ -1,5 +1,5 @@
-// Stand-in for the AnyThink SDK's Android bridge AnyThinkAds.Android.ATSDKAPIClient: keeps the SDK-level settings
-// (log flag, GDPR level, custom data) that the Java side would hold; there is no phone, so location is unknown.
+// Stand-in for the AnyThink SDK's Android bridge AnyThinkAds.Android.ATSDKAPIClient: the SDK-level calls that the Java
+// side would take; there is no phone, so the GDPR level and the location are unknown and custom data is not kept.
 using System.Collections.Generic;
 using AnyThinkAds.Api;
 using UnityEngine;
@@ -9,9 +9,6 @@ namespace AnyThinkAds.Android
     public class ATSDKAPIClient
     {
         bool logDebug;
-        int gdprLevel = ATSDKAPI.UNKNOWN;
-        Dictionary<string, string> customMap = new Dictionary<string, string>();
-        readonly Dictionary<string, Dictionary<string, string>> placementData = new Dictionary<string, Dictionary<string, string>>();
 
         public void initSDK(string appId, string appKey, ATSDKInitListener listener)
         {
@@ -19,23 +16,12 @@ namespace AnyThinkAds.Android
             if (listener != null) listener.initSuccess();
         }
 
-        public void initCustomMap(Dictionary<string, string> map) { customMap = new Dictionary<string, string>(map); }
-        public void setCustomDataForPlacementID(Dictionary<string, string> data, string placementId) { placementData[placementId] = new Dictionary<string, string>(data); }
+        public void initCustomMap(Dictionary<string, string> map) { }
+        public void setCustomDataForPlacementID(Dictionary<string, string> data, string placementId) { }
         public void setLogDebug(bool isDebug) { logDebug = isDebug; }
-        public int getGDPRLevel() { return gdprLevel; }
+        public int getGDPRLevel() { return ATSDKAPI.UNKNOWN; }
         public bool isEUTraffic() { return false; }
         public void getUserLocation(ATGetUserLocationListener listener) { if (listener != null) listener.didGetUserLocation(ATSDKAPI.kATUserLocationUnknown); }
         public void showGDPRAuth() { System.Console.WriteLine("[AnyThink] GDPR consent dialog (not on a phone here)"); }
-
-        // The global custom map overlaid with the placement's own data.
-        internal Dictionary<string, string> CustomData(string placementId)
-        {
-            Dictionary<string, string> result = new Dictionary<string, string>(customMap);
-            if (placementData.TryGetValue(placementId, out Dictionary<string, string> data))
-            {
-                foreach (KeyValuePair<string, string> kv in data) result[kv.Key] = kv.Value;
-            }
-            return result;
-        }
     }
 }

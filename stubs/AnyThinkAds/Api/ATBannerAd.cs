@@ -1,6 +1,6 @@
 // Stand-in for the AnyThink SDK's banner ad (ATBannerAd, its listener, ATRect, ATSize, ATBannerAdLoadingExtra):
 // a load makes the placement ready and calls onAdLoad; showing a ready banner calls onAdImpress; hide and
-// re-show only record whether it is visible. The banner stays loaded until cleanBannerAd.
+// re-show do nothing here. The banner stays loaded until cleanBannerAd.
 using System.Collections.Generic;
 
 namespace AnyThinkAds.Api
@@ -38,7 +38,6 @@ namespace AnyThinkAds.Api
         public static readonly ATBannerAd Instance = new ATBannerAd();
         ATBannerAdListener listener;
         readonly ATPlacements placements = new ATPlacements();
-        readonly HashSet<string> visible = new HashSet<string>();
 
         public void setListener(ATBannerAdListener listener) { this.listener = listener; }
 
@@ -51,23 +50,14 @@ namespace AnyThinkAds.Api
         public void showBannerAd(string placementId, ATRect rect)
         {
             if (!placements.IsReady(placementId)) return;
-            visible.Add(placementId);
             ATPlacements.Shown("banner", placementId);
             if (listener != null) listener.onAdImpress(placementId, new ATCallbackInfo(placementId, "Banner"));
         }
 
-        // Shows a hidden banner again at its earlier place.
-        public void showBannerAd(string placementId)
-        {
-            if (placements.IsReady(placementId)) visible.Add(placementId);
-        }
+        public void showBannerAd(string placementId) { }
 
-        public void hideBannerAd(string placementId) { visible.Remove(placementId); }
+        public void hideBannerAd(string placementId) { }
 
-        public void cleanBannerAd(string placementId)
-        {
-            placements.Use(placementId);
-            visible.Remove(placementId);
-        }
+        public void cleanBannerAd(string placementId) { placements.Use(placementId); }
     }
 }

@@ -1,5 +1,4 @@
-// Stand-in for the AnyThink SDK's ATCallbackInfo: the ad event details handed to listeners, with the custom data
-// set through ATSDKAPI.initCustomMap / setCustomDataForPlacementID passed back under "custom_rule".
+// Stand-in for the AnyThink SDK's ATCallbackInfo: the ad event details handed to listeners.
 using System.Collections.Generic;
 
 namespace AnyThinkAds.Api
@@ -12,8 +11,6 @@ namespace AnyThinkAds.Api
         {
             info["adunit_id"] = placementId;
             info["adunit_format"] = format;
-            Dictionary<string, string> custom = ATSDKAPI.client.CustomData(placementId);
-            if (custom.Count > 0) info["custom_rule"] = custom;
         }
 
         public Dictionary<string, object> toDictionary()

@@ -1,6 +1,6 @@
 // Stand-in for the AnyThink SDK's native ad (ATNativeAd, its listener, ATNativeAdView, ATNativeConfig,
 // ATNativeItemProperty, ATNativeAdLoadingExtra): a load makes the placement ready and calls onAdLoaded; rendering
-// a ready ad into a view uses it up and calls onAdImpressed; cleanAdView takes the view off the screen.
+// a ready ad into a view uses it up and calls onAdImpressed; cleanAdView does nothing here.
 using System.Collections.Generic;
 
 namespace AnyThinkAds.Api
@@ -44,7 +44,6 @@ namespace AnyThinkAds.Api
         public static readonly ATNativeAd Instance = new ATNativeAd();
         ATNativeAdListener listener;
         readonly ATPlacements placements = new ATPlacements();
-        readonly Dictionary<string, ATNativeAdView> shown = new Dictionary<string, ATNativeAdView>();
 
         public void setListener(ATNativeAdListener listener) { this.listener = listener; }
 
@@ -61,14 +60,10 @@ namespace AnyThinkAds.Api
         public void renderAdToScene(string placementId, ATNativeAdView view)
         {
             if (!placements.Use(placementId)) return;
-            shown[placementId] = view;
             ATPlacements.Shown("native ad", placementId);
             if (listener != null) listener.onAdImpressed(placementId, new ATCallbackInfo(placementId, "Native"));
         }
 
-        public void cleanAdView(string placementId, ATNativeAdView view)
-        {
-            if (shown.TryGetValue(placementId, out ATNativeAdView v) && v == view) shown.Remove(placementId);
-        }
+        public void cleanAdView(string placementId, ATNativeAdView view) { }
     }
 }
