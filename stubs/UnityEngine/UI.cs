@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the uGUI components (UnityEngine.UI: Graphic, Image, Text, Selectable, Button, Toggle, Slider)
 // and UnityEngine.CanvasGroup. They hold their state (as Unity's serialized fields) and report it to EnginePlayer.Show.
+// As in uGUI, a getter reads its field even after Destroy; setters and CanvasGroup.alpha go through the engine and refuse then.
 using UnityEngine.Events;
 
 namespace UnityEngine
@@ -20,7 +21,7 @@ namespace UnityEngine.UI
     {
         [SerializeField] Color m_Color = Color.white;
 
-        public virtual Color color { get => this.Live().m_Color; set => this.Live().m_Color = value; }
+        public virtual Color color { get => m_Color; set => this.Live().m_Color = value; }
     }
 
     public class MaskableGraphic : Graphic { }
@@ -30,8 +31,8 @@ namespace UnityEngine.UI
         [SerializeField] Sprite m_Sprite;
         [SerializeField] float m_FillAmount = 1f;
 
-        public Sprite sprite { get => this.Live().m_Sprite; set => this.Live().m_Sprite = value; }
-        public float fillAmount { get => this.Live().m_FillAmount; set => this.Live().m_FillAmount = Mathf.Clamp01(value); }
+        public Sprite sprite { get => m_Sprite; set => this.Live().m_Sprite = value; }
+        public float fillAmount { get => m_FillAmount; set => this.Live().m_FillAmount = Mathf.Clamp01(value); }
 
         internal override string ShowState() =>
             "[img " + ColorUtility.ShowHex(color) + (m_Sprite != null ? " sprite=" + m_Sprite.name : "")
@@ -45,8 +46,8 @@ namespace UnityEngine.UI
 
         public Text() { color = new Color(50 / 255f, 50 / 255f, 50 / 255f); }
 
-        public virtual string text { get => this.Live().m_Text; set => this.Live().m_Text = value ?? ""; }
-        public int fontSize { get => this.Live().m_FontSize; set => this.Live().m_FontSize = value; }
+        public virtual string text { get => m_Text; set => this.Live().m_Text = value ?? ""; }
+        public int fontSize { get => m_FontSize; set => this.Live().m_FontSize = value; }
 
         internal override string ShowState() =>
             "\"" + m_Text.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", "") + "\" " + ColorUtility.ShowHex(color) + (enabled ? "" : " off");
@@ -56,7 +57,7 @@ namespace UnityEngine.UI
     {
         [SerializeField] bool m_Interactable = true;
 
-        public bool interactable { get => this.Live().m_Interactable; set => this.Live().m_Interactable = value; }
+        public bool interactable { get => m_Interactable; set => this.Live().m_Interactable = value; }
 
         internal bool Usable => isActiveAndEnabled && m_Interactable;
     }
@@ -67,7 +68,7 @@ namespace UnityEngine.UI
 
         [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-        public ButtonClickedEvent onClick { get => this.Live().m_OnClick; set => this.Live().m_OnClick = value; }
+        public ButtonClickedEvent onClick { get => m_OnClick; set => this.Live().m_OnClick = value; }
 
         internal override string ShowState() => Usable ? "[btn]" : "[btn disabled]";
     }
@@ -79,7 +80,7 @@ namespace UnityEngine.UI
         [SerializeField] bool m_IsOn;
         public ToggleEvent onValueChanged = new ToggleEvent();
 
-        public bool isOn { get => this.Live().m_IsOn; set => this.Live().Set(value, true); }
+        public bool isOn { get => m_IsOn; set => this.Live().Set(value, true); }
 
         void Set(bool value, bool notify)
         {
@@ -101,11 +102,11 @@ namespace UnityEngine.UI
         [SerializeField] float m_Value;
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public SliderEvent onValueChanged { get => this.Live().m_OnValueChanged; set => this.Live().m_OnValueChanged = value; }
-        public float minValue { get => this.Live().m_MinValue; set { this.Live().m_MinValue = value; Set(m_Value, true); } }
-        public float maxValue { get => this.Live().m_MaxValue; set { this.Live().m_MaxValue = value; Set(m_Value, true); } }
-        public bool wholeNumbers { get => this.Live().m_WholeNumbers; set { this.Live().m_WholeNumbers = value; Set(m_Value, true); } }
-        public float value { get => this.Live().m_Value; set => this.Live().Set(value, true); }
+        public SliderEvent onValueChanged { get => m_OnValueChanged; set => this.Live().m_OnValueChanged = value; }
+        public float minValue { get => m_MinValue; set { this.Live().m_MinValue = value; Set(m_Value, true); } }
+        public float maxValue { get => m_MaxValue; set { this.Live().m_MaxValue = value; Set(m_Value, true); } }
+        public bool wholeNumbers { get => m_WholeNumbers; set { this.Live().m_WholeNumbers = value; Set(m_Value, true); } }
+        public float value { get => m_Value; set => this.Live().Set(value, true); }
 
         void Set(float input, bool notify)
         {

@@ -29,6 +29,9 @@ namespace Sudoku.Tests
         public static List<string> Shown(string screen, string name) =>
             Regex.Matches(screen, "^" + Regex.Escape(name) + "(?: .*)?\\n(?:  .*\\n)*", RegexOptions.Multiline).Select(m => m.Value).ToList();
 
+        /// <summary>The exception lines on the standard error of the last run.</summary>
+        public List<string> Thrown { get; private set; }
+
         /// <summary>Runs the host on these commands (one a line) and returns what it printed. An exception on its standard error
         /// fails the test, but for MissingReferenceException, which Unity's console shows too.</summary>
         public string Run(params string[] commands)
@@ -50,7 +53,8 @@ namespace Sudoku.Tests
             string output = process.StandardOutput.ReadToEnd();
             if (!process.WaitForExit(120000)) process.Kill();
             process.WaitForExit();
-            var thrown = errors.Where(l => Regex.IsMatch(l, "[\\w.]*Exception\\b(?![(.])") && !l.Contains("MissingReferenceException")).ToList();
+            Thrown = errors.Where(l => Regex.IsMatch(l, "[\\w.]*Exception\\b(?![(.])")).ToList();
+            var thrown = Thrown.Where(l => !l.Contains("MissingReferenceException")).ToList();
             Assert.True(thrown.Count == 0, "The host threw:\n" + string.Join("\n", thrown));
             return output;
         }

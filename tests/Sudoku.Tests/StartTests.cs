@@ -10,6 +10,7 @@ namespace Sudoku.Tests
         {
             using var host = new HostRun();
             string first = host.Run("wait 500", "show PrivacyWindow", "click AgreeBtn", "wait 3500", "show NavigationBar", "show GameDataWindow");
+            Assert.Empty(host.Thrown);
             Assert.Contains("AgreeBtn [btn]", first);
             Assert.Contains("Index [btn] [img #325AAF]", first);
             Assert.Contains("Coin \"100\"", first);
