@@ -243,7 +243,8 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
 
 
     /// <summary>
-    /// Steps back one month, wrapping January to December of the year before.
+    /// Steps back one month, wrapping January to December of the year before; the start button
+    /// hides until a day of the new month is clicked.
     /// </summary>
     public void Left()
     {
@@ -256,11 +257,13 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
         {
             int_NewMonth--;
         }
+        TransformHelper.FindChildByName(transform, "StartGameBtn").gameObject.SetActive(false);
         ShowLeftDayList(int_NewYear, int_NewMonth, 1);
     }
 
     /// <summary>
-    /// Steps forward one month, wrapping December to January of the next year.
+    /// Steps forward one month, wrapping December to January of the next year; the start button
+    /// hides as in Left.
     /// </summary>
     public void Right()
     {
@@ -273,6 +276,7 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
         {
             int_NewMonth++;
         }
+        TransformHelper.FindChildByName(transform, "StartGameBtn").gameObject.SetActive(false);
         ShowLeftDayList(int_NewYear, int_NewMonth, 1);
     }
 
@@ -293,8 +297,8 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
     }
 
     /// <summary>
-    /// Uses the stored year and month with int_NewDay. After paging, that day is still the last one
-    /// clicked or today's date, and a day beyond the new month's length throws.
+    /// Uses the stored year and month with int_NewDay, the day last clicked; paging hides the start
+    /// button, so that day always belongs to the month shown.
     /// </summary>
     public void StartGame()
     {

@@ -166,12 +166,19 @@ public class GridItemCtrl : MonoBehaviour
         }
 
         // After 1000 of the time manager's units, this restores the normal colours and clears the
-        // text, undoing every highlight set above.
+        // text, undoing every highlight set above; a right digit entered meanwhile stays shown.
         MonoSingleton<ModuleManager>.Instance.timeManager.AddSchedule(new TimeManager.TaskEvent(() =>
         {
             gridNormalBGColor();
-            girdNormalTextColor();
-            ContentText.text = "";
+            if (gridItem.isFill)
+            {
+                gridRightAnswerTextColor();
+            }
+            else
+            {
+                girdNormalTextColor();
+                ContentText.text = "";
+            }
 
             List<GridItemCtrl> _gridItemCtrls = GridItemManager.Instance.GetGridItemsRow(gridItem.y);
             for (int i = 0; i < _gridItemCtrls.Count; i++)

@@ -21,6 +21,8 @@ public class InterstialTimerMgr : MonoSingleton<InterstialTimerMgr>
     public void ResetTimer()
     {
         this.timeToShowInterstitialAd = false;
+        // An earlier reset's pending StartTimer is dropped, so only the latest one counts.
+        CancelInvoke();
         // Invoke looks up StartTimer by name, so renaming that method stops the flag from ever
         // being set.
         Invoke("StartTimer", adtime);

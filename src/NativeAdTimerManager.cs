@@ -21,6 +21,8 @@ public class NativeAdTimerManager : MonoSingleton<NativeAdTimerManager>
     public void ResetTimer()
     {
         this.timeToShowNative = false;
+        // An earlier reset's pending StartTimer is dropped, so only the latest one counts.
+        CancelInvoke();
         // Invoke looks up StartTimer by name, so renaming that method stops the flag from ever
         // being set.
         Invoke("StartTimer", adtime);

@@ -40,8 +40,8 @@ public class PauseWindow : BaseWindow
         base.OnEnable();
         transform.SetAsLastSibling();
         // Time scale is set to 0 only after the open animation's callback, since freezing earlier
-        // could stall the animation.
-        ModuleManager.Instance.animationManager.OpenWindowAnimation(transform.FindChildByName("BG"),()=> { Time.timeScale = 0; });
+        // could stall the animation, and only if no button has closed the window meanwhile.
+        ModuleManager.Instance.animationManager.OpenWindowAnimation(transform.FindChildByName("BG"),()=> { if (IsVisible()) Time.timeScale = 0; });
     }
 
     protected override void OnRemoveListener()

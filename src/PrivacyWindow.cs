@@ -40,8 +40,9 @@ public class PrivacyWindow : BaseWindow
         ModuleManager.Instance.animationManager.OpenWindowAnimation(TransformHelper.FindChildByName(transform, "BG"), delegate ()
         {
             // Time is frozen only after the open animation ends, since a zero time scale would
-            // halt that animation.
-            Time.timeScale = 0;
+            // halt that animation, and only if Agree has not closed the window meanwhile.
+            if (IsVisible())
+                Time.timeScale = 0;
         });
     }
     protected override void OnRemoveListener()

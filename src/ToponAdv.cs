@@ -328,7 +328,8 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
         }
         if (ATRewardedVideo.Instance.hasAdReady(rewardVideoId))
         {
-            // Same splash guard as the interstitial; it is lifted again in onReward after a delay.
+            // Same splash guard as the interstitial; it is lifted again after a delay in onReward,
+            // or when the video closes unrewarded or fails to play.
             MonoSingleton<ModuleManager>.Instance.splashTimerMgr.SetisTimeToShowSplash(false);
             Print.Log("Developer show video....");
             Print.Log("Developer show video....成功");
@@ -549,10 +550,11 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
         public void onInterstitialAdClose(string placementId, ATCallbackInfo callbackInfo)
         {
             // Closing the interstitial is reported as success; it is queued through eventManager
-            // like the other callbacks.
+            // like the other callbacks, and lifts the splash guard as a reward does.
             MonoSingleton<ModuleManager>.Instance.eventManager.AddEvent(() =>
             {
                 MonoSingleton<ModuleManager>.Instance.adEvent.Dispatch(AdEventId.InterstialSuccess);
+                MonoSingleton<ModuleManager>.Instance.splashTimerMgr.SetisTimeToShowSplashTrue();
             });
             Print.Log("关闭插屏广告");
             Print.Log("Developer callback onInterstitialAdClose :" + placementId + "->" + JsonMapper.ToJson(callbackInfo.toDictionary()));
@@ -598,6 +600,11 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
         public void onInterstitialAdFailedToShow(string placementId)
         {
             Print.Log("Developer callback onInterstitialAdFailedToShow :" + placementId);
+            MonoSingleton<ModuleManager>.Instance.eventManager.AddEvent(() =>
+            {
+                MonoSingleton<ModuleManager>.Instance.adEvent.Dispatch(AdEventId.InterstitalFail);
+                MonoSingleton<ModuleManager>.Instance.splashTimerMgr.SetisTimeToShowSplashTrue();
+            });
         }
     }
 
@@ -633,7 +640,9 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
             Print.Log("Developer onRewardedVideoAdPlayFail------code:" + code + "---message:" + message);
             MonoSingleton<ModuleManager>.Instance.eventManager.AddEvent(() =>
             {
+                MonoSingleton<ModuleManager>.Instance.adEvent.Dispatch(AdEventId.RewardFail);
                 MonoSingleton<ModuleManager>.Instance.baseAdv.LoadVideo();
+                MonoSingleton<ModuleManager>.Instance.splashTimerMgr.SetisTimeToShowSplashTrue();
             });
         }
 
@@ -641,6 +650,14 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
         {
             Print.Log("奖励视频关闭");
             Print.Log("Developer onRewardedVideoAdPlayClosed------isReward:" + isReward + "->" + JsonMapper.ToJson(callbackInfo.toDictionary()));
+            // Closed before the reward: onReward will not lift the splash guard, so this does.
+            if (!isReward)
+            {
+                MonoSingleton<ModuleManager>.Instance.eventManager.AddEvent(() =>
+                {
+                    MonoSingleton<ModuleManager>.Instance.splashTimerMgr.SetisTimeToShowSplashTrue();
+                });
+            }
         }
 
         public void onRewardedVideoAdPlayClicked(string placementId, ATCallbackInfo callbackInfo)
@@ -649,8 +666,8 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
         }
 
         /// <summary>
-        /// Only the reward callback clears the splash guard; closing without a reward leaves the
-        /// flag false.
+        /// The reward callback lifts the splash guard; a close without a reward lifts it in
+        /// onRewardedVideoAdPlayClosed.
         /// </summary>
         public void onReward(string placementId, ATCallbackInfo callbackInfo)
         {

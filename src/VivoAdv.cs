@@ -100,10 +100,11 @@ public class VivoAdv : MonoSingleton<VivoAdv>, BaseAdv {
     private void Update() {
         if (Input.GetKeyDown(KeyCode.Escape)) {
             // Escape maps to the Android back key; exit goes through a separate Java object
-            // instead of the ad manager.
-            AndroidJavaObject urDengBase = new AndroidJavaObject("com.vivo.line.VivoGameCenter");
-
-            urDengBase.Call("exitGame", "unity");
+            // instead of the ad manager, released once called.
+            using (AndroidJavaObject urDengBase = new AndroidJavaObject("com.vivo.line.VivoGameCenter"))
+            {
+                urDengBase.Call("exitGame", "unity");
+            }
         }
     }
 

@@ -134,7 +134,7 @@ namespace UnityEngine
         public static void Vibrate() => Console.WriteLine("[Vibrate]");
     }
 
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         readonly string className;
 
@@ -148,6 +148,7 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) => Console.WriteLine("[Android] " + className + "." + methodName + Args(args));
         public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default; }
+        public void Dispose() { }
     }
 
     public sealed class AudioSource : Behaviour

@@ -111,6 +111,7 @@ namespace Sudoku.Tests
             Assert.Contains(YearMonth(new DateTime(2020, 1, 1)), shown[2]);
             Assert.Equal(Expected(new DateTime(2020, 1, 1), finished), States(shown[2]));
             Assert.DoesNotContain("LeftBtn", shown[2]);
+            Assert.DoesNotContain("StartGameBtn", shown[2]); // paging drops the day selected in another month
             Assert.Contains(YearMonth(new DateTime(2021, 1, 1)), screen);
         }
 

@@ -93,7 +93,8 @@ namespace Sudoku.Tests
             string screen = host.Run(Play("show Grid",
                 "click Grid/GridItem(Clone)[67]", "show Grid", "show NumberContainer", "show TipsBtn",
                 "click NumberContainer/Number[1]", "show Grid",
-                "click Grid/GridItem(Clone)[0]", "show Grid", "show NumberContainer", "show TipsBtn"));
+                "click Grid/GridItem(Clone)[0]", "show Grid", "show NumberContainer", "show TipsBtn",
+                "click Grid/GridItem(Clone)[67]", "click NumberContainer/Number[5]", "wait 1100", "show Grid/GridItem(Clone)[67]"));
             var grids = Grids(screen);
             var keypads = Keypads(screen);
             int[] givens = Where(grids[0], (k, c) => c.Text != "");
@@ -114,6 +115,9 @@ namespace Sudoku.Tests
             Assert.Equal(Enumerable.Range(0, 81).Where(k => k != given && SameHouse(k, given) && !fours.Contains(k)), Where(grids[3], (k, c) => c.Bg == "#E2EBF3"));
             Assert.Equal(new bool[9], keypads[1].Select(key => key.Enabled));
             Assert.Contains("TipsBtn [btn disabled]", screen);
+
+            // The right 6 within the second the wrong 2 is shown stays when that second ends.
+            Assert.Contains("ContentText \"6\" #325AAF", screen.Substring(screen.LastIndexOf("GridItem(Clone)")));
         }
 
         [Fact]
@@ -145,6 +149,7 @@ namespace Sudoku.Tests
                 "click PauseBtn", "wait 500", "show PauseWindow", "show TimeText", "wait 2000", "show TimeText",
                 "click ContinueGameBtn", "wait 1100", "show TimeText",
                 "click PauseBtn", "wait 500", "click ReGameBtn", "wait 300", "show Top", "show Grid",
+                "click PauseBtn", "wait 160", "click ContinueGameBtn", "wait 2100", "show TimeText",
                 "click PauseBtn", "wait 500", "click HomeBtn", "wait 300", "show GameWindow", "show ContinueInfo"));
             var times = Regex.Matches(screen, "TimeText \"00:0(\\d)\"").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
             Assert.Matches("Difficulty \"简单\".*\\n.*Level \"1\".*\\n.*Time \"00:0" + times[0] + "\".*\\n.*Error \"<color=#FF0000>0</color>/3\"", screen);
@@ -154,6 +159,8 @@ namespace Sudoku.Tests
             Assert.Equal(1, times[3]);
             Assert.Equal("", Grids(screen)[0][1].Text);
             Assert.Contains("\"isFill\":false", SavedCell(host.Saved("Simple_1"), 1));
+            // Continue in the frame the popup's opening animation ends: the clock goes on.
+            Assert.True(times[4] > times[3] + 1);
             Assert.Contains("not found: GameWindow", screen);
             Assert.Contains("ContinueInfo \"简单-1\"", screen);
         }

@@ -9,9 +9,11 @@ namespace Sudoku.Tests
         public void FirstStartAsksForPrivacyThenReachesHomeAndSecondStartSkipsIt()
         {
             using var host = new HostRun();
-            string first = host.Run("wait 500", "show PrivacyWindow", "click AgreeBtn", "wait 3500", "show NavigationBar", "show GameDataWindow");
+            // Agree lands in the frame the prompt's 0.2 s opening animation (from 200 ms) ends: time must not stay frozen.
+            string first = host.Run("wait 340", "show PrivacyWindow", "click AgreeBtn", "wait 3500", "show NavigationBar", "show GameDataWindow");
             Assert.Empty(host.Thrown);
             Assert.Contains("AgreeBtn [btn]", first);
+            Assert.Contains("[Umeng] start", first); // the analytics start scheduled by Agree ran
             Assert.Contains("Index [btn] [img #325AAF]", first);
             Assert.Contains("Coin \"100\"", first);
             Assert.Contains("LevelText \"新手\"", first);
