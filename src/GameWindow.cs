@@ -366,10 +366,10 @@ public class GameWindow : BaseWindow
         {
             TransformHelper.FindChildByName(transform, "NoteBtn").GetComponent<Image>().color
                 = SingletonMono<ThemeManager>.Instance.GetColorById(ThemeColorId.selectIconColor);
-            // Skipped when no cell is selected yet, which avoids passing null to GiridItmeClick.
-            if (SingletonMono<GridItemManager>.Instance.selectGridItmeCtrl != null)
+            // Skipped when no cell is selected yet, which avoids passing null to GridItemClick.
+            if (SingletonMono<GridItemManager>.Instance.selectGridItemCtrl != null)
             {
-                SingletonMono<GridItemManager>.Instance.GiridItmeClick(SingletonMono<GridItemManager>.Instance.selectGridItmeCtrl);
+                SingletonMono<GridItemManager>.Instance.GridItemClick(SingletonMono<GridItemManager>.Instance.selectGridItemCtrl);
             }
         }
         else

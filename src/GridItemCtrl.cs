@@ -77,13 +77,13 @@ public class GridItemCtrl : MonoBehaviour
         gridRightAnswerTextColor();
 
         //清除提示
-        NumberItemManager.Instance.DisabeldAllNineNumber();
+        NumberItemManager.Instance.DisableAllNineNumber();
 
         //清除自己的笔记
         AnswerClearNote();
 
         // The fill animation reads the row, column and box empty counts gathered on the last cell
-        // click, so it relies on this cell having been selected through GiridItmeClick first.
+        // click, so it relies on this cell having been selected through GridItemClick first.
         GridItemManager.Instance.GridFillAnimation();
 
         //隐藏9宫格中 已经全部使用的数字
@@ -233,9 +233,9 @@ public class GridItemCtrl : MonoBehaviour
             // replaying an undo does not push a new entry.
             if (isNote == true)
             {
-                // isFiill records the state after this action; replaying it through Note toggles
+                // isFill records the state after this action; replaying it through Note toggles
                 // the mark back.
-                Note _note = new Note { GridItemCtrl = this, value = numberItemCtrl, isFiill = true };
+                Note _note = new Note { GridItemCtrl = this, value = numberItemCtrl, isFill = true };
                 NoteBody noteBody = new NoteBody();
                 noteBody.notes.Add(_note);
                 GridItemManager.Instance.PushNote(noteBody);
@@ -252,7 +252,7 @@ public class GridItemCtrl : MonoBehaviour
 
             if (isNote == true)
             {
-                Note _note = new Note { GridItemCtrl = this, value = numberItemCtrl, isFiill = false };
+                Note _note = new Note { GridItemCtrl = this, value = numberItemCtrl, isFill = false };
 
                 NoteBody noteBody = new NoteBody();
                 noteBody.notes.Add(_note);
@@ -332,7 +332,7 @@ public class GridItemCtrl : MonoBehaviour
         // Marks are recorded in one entry so a single undo toggles them all back on.
         for (int i = 0; i < numberItemCtrls.Count; i++)
         {
-            Note _note = new Note { GridItemCtrl = this, value = numberItemCtrls[i], isFiill = true };
+            Note _note = new Note { GridItemCtrl = this, value = numberItemCtrls[i], isFill = true };
             noteBody.notes.Add(_note);
         }
         GridItemManager.Instance.PushNote(noteBody);

@@ -13,11 +13,11 @@ public class GridItemManager : SingletonMono<GridItemManager>
     /// <summary>
     /// 9*9个格子
     /// </summary>
-    public GridItemCtrl[,] gridItmeCtrls = new GridItemCtrl[9, 9];
+    public GridItemCtrl[,] gridItemCtrls = new GridItemCtrl[9, 9];
     /// <summary>
     /// 当前选择格子的item控件脚本
     /// </summary>
-    public GridItemCtrl selectGridItmeCtrl;
+    public GridItemCtrl selectGridItemCtrl;
 
     /// <summary>
     /// Undo history for note changes; each entry groups the notes reverted by one undo.
@@ -48,13 +48,13 @@ public class GridItemManager : SingletonMono<GridItemManager>
 
         // The template child "GridItem" is cloned once per saved cell; the data must hold every x,
         // y in 0 to 8, or later full-grid loops hit null entries.
-        GameObject PerfabGridItem = TransformHelper.FindChildByName(transform, "GridItem").gameObject;
+        GameObject PrefabGridItem = TransformHelper.FindChildByName(transform, "GridItem").gameObject;
         Transform grid = TransformHelper.FindChildByName(transform, "Grid");
         for (int i = 0; i < gridItems.Count; i++)
         {
             GridItem _gridItem = gridItems[i];
 
-            GameObject cloneGridItem = Instantiate(PerfabGridItem);
+            GameObject cloneGridItem = Instantiate(PrefabGridItem);
             cloneGridItem.transform.SetParent(grid, false);
             cloneGridItem.gameObject.SetActive(true);
 
@@ -63,10 +63,10 @@ public class GridItemManager : SingletonMono<GridItemManager>
 
             // The click handler captures this iteration's controller, so each button selects its
             // own cell.
-            gridItmeCtrls[_gridItem.x, _gridItem.y] = gridItemCtrl;
+            gridItemCtrls[_gridItem.x, _gridItem.y] = gridItemCtrl;
             cloneGridItem.GetComponent<Button>().onClick.AddListener(() =>
             {
-                GiridItmeClick(gridItemCtrl);
+                GridItemClick(gridItemCtrl);
             });
         }
 
@@ -82,9 +82,9 @@ public class GridItemManager : SingletonMono<GridItemManager>
     /// 点击后要处理的行为
     /// </summary>
     /// <param name="gridItemCtrl"></param>
-    public void GiridItmeClick(GridItemCtrl gridItemCtrl)
+    public void GridItemClick(GridItemCtrl gridItemCtrl)
     {
-        selectGridItmeCtrl = gridItemCtrl;
+        selectGridItemCtrl = gridItemCtrl;
         // The counts are reset on every click; the answer and animation code read them for the
         // current selection.
         InitCount();
@@ -95,17 +95,17 @@ public class GridItemManager : SingletonMono<GridItemManager>
         {
             for (int y = 0; y < 9; y++)
             {
-                gridItmeCtrls[x, y].gridNormalBGColor();
-                gridItmeCtrls[x, y].girdNormalTextColor();
+                gridItemCtrls[x, y].gridNormalBGColor();
+                gridItemCtrls[x, y].girdNormalTextColor();
             }
         }
         #endregion
 
         #region 当前9个格的颜色
-        List<GridItemCtrl> gridItemCtrls = GetGridItemsColumn(gridItemCtrl.gridItem.x);
-        for (int i = 0; i < gridItemCtrls.Count; i++)
+        List<GridItemCtrl> areaItemCtrls = GetGridItemsColumn(gridItemCtrl.gridItem.x);
+        for (int i = 0; i < areaItemCtrls.Count; i++)
         {
-            GridItemCtrl _gridItemCtrl = gridItemCtrls[i];
+            GridItemCtrl _gridItemCtrl = areaItemCtrls[i];
             _gridItemCtrl.girdNineNormalBGColor();
             if (!_gridItemCtrl.gridItem.isFill)
             {
@@ -115,10 +115,10 @@ public class GridItemManager : SingletonMono<GridItemManager>
             }
         }
 
-        gridItemCtrls = GetGridItemsRow(gridItemCtrl.gridItem.y);
-        for (int i = 0; i < gridItemCtrls.Count; i++)
+        areaItemCtrls = GetGridItemsRow(gridItemCtrl.gridItem.y);
+        for (int i = 0; i < areaItemCtrls.Count; i++)
         {
-            GridItemCtrl _gridItemCtrl = gridItemCtrls[i];
+            GridItemCtrl _gridItemCtrl = areaItemCtrls[i];
             _gridItemCtrl.girdNineNormalBGColor();
             if (!_gridItemCtrl.gridItem.isFill)
             {
@@ -126,10 +126,10 @@ public class GridItemManager : SingletonMono<GridItemManager>
             }
         }
 
-        gridItemCtrls = GetGridItemsByPoint((int)gridItemCtrl.topLeft.x, (int)gridItemCtrl.topLeft.y);
-        for (int i = 0; i < gridItemCtrls.Count; i++)
+        areaItemCtrls = GetGridItemsByPoint((int)gridItemCtrl.topLeft.x, (int)gridItemCtrl.topLeft.y);
+        for (int i = 0; i < areaItemCtrls.Count; i++)
         {
-            GridItemCtrl _gridItemCtrl = gridItemCtrls[i];
+            GridItemCtrl _gridItemCtrl = areaItemCtrls[i];
             _gridItemCtrl.girdNineNormalBGColor();
             if (!_gridItemCtrl.gridItem.isFill)
             {
@@ -147,7 +147,7 @@ public class GridItemManager : SingletonMono<GridItemManager>
             {
                 for (int y = 0; y < 9; y++)
                 {
-                    GridItemCtrl _gridItemCtrl = gridItmeCtrls[x, y];
+                    GridItemCtrl _gridItemCtrl = gridItemCtrls[x, y];
                     if (_gridItemCtrl.gridItem.value == gridItemCtrl.gridItem.value && _gridItemCtrl.gridItem.isFill)
                     {
                         _gridItemCtrl.girdSelectOtherBGColor();
@@ -157,7 +157,7 @@ public class GridItemManager : SingletonMono<GridItemManager>
             #endregion
 
             #region 当选中的是答案时 降低数字键颜色 且提示数字颜色与9宫格颜色相同 隐藏提示按钮
-            SingletonMono<NumberItemManager>.Instance.DisabeldAllNineNumber();
+            SingletonMono<NumberItemManager>.Instance.DisableAllNineNumber();
 
             gridItemCtrl.girdSelectBGColor();
             gridItemCtrl.girdSelectTextColor();
@@ -173,7 +173,7 @@ public class GridItemManager : SingletonMono<GridItemManager>
                 for (int y = 0; y < 9; y++)
                 {
 
-                    GridItemCtrl _gridItemCtrl = gridItmeCtrls[x, y];
+                    GridItemCtrl _gridItemCtrl = gridItemCtrls[x, y];
                     if (_gridItemCtrl.gridItem.notes != null && _gridItemCtrl.gridItem.notes.Count > 0)
                     {
                         _gridItemCtrl.nineNumberNoteNormalColor();
@@ -185,7 +185,7 @@ public class GridItemManager : SingletonMono<GridItemManager>
             {
                 for (int y = 0; y < 9; y++)
                 {
-                    GridItemCtrl _gridItemCtrl = gridItmeCtrls[x, y];
+                    GridItemCtrl _gridItemCtrl = gridItemCtrls[x, y];
                     if (_gridItemCtrl.gridItem.notes != null && _gridItemCtrl.gridItem.notes.Count > 0 && _gridItemCtrl.gridItem.notes.Contains(gridItemCtrl.gridItem.value))
                     {
                         _gridItemCtrl.nineNumberNoteSelectColor(gridItemCtrl.gridItem.value);
@@ -245,7 +245,7 @@ public class GridItemManager : SingletonMono<GridItemManager>
 
     #region 行列9格判断是否相等
     /// <summary>
-    /// Empty-cell counts for the selection's column, row and box, filled by GiridItmeClick.
+    /// Empty-cell counts for the selection's column, row and box, filled by GridItemClick.
     /// </summary>
     int rowCount;
     int columnCount;
@@ -267,8 +267,8 @@ public class GridItemManager : SingletonMono<GridItemManager>
         List<GridItemCtrl> gridItemColumns = new List<GridItemCtrl>();
         for (int i = 0; i < 9; i++)
         {
-            GridItemCtrl gridItmeCtrl = gridItmeCtrls[x, i];
-            gridItemColumns.Add(gridItmeCtrl);
+            GridItemCtrl gridItemCtrl = gridItemCtrls[x, i];
+            gridItemColumns.Add(gridItemCtrl);
         }
         return gridItemColumns;
     }
@@ -282,8 +282,8 @@ public class GridItemManager : SingletonMono<GridItemManager>
         List<GridItemCtrl> gridItemColumns = new List<GridItemCtrl>();
         for (int i = 0; i < 9; i++)
         {
-            GridItemCtrl gridItmeCtrl = gridItmeCtrls[i, y];
-            gridItemColumns.Add(gridItmeCtrl);
+            GridItemCtrl gridItemCtrl = gridItemCtrls[i, y];
+            gridItemColumns.Add(gridItemCtrl);
         }
         return gridItemColumns;
     }
@@ -303,8 +303,8 @@ public class GridItemManager : SingletonMono<GridItemManager>
         {
             for (int j = 0; j < 3; j++)
             {
-                GridItemCtrl gridItmeCtrl = gridItmeCtrls[x + i, y + j];
-                gridItemColumns.Add(gridItmeCtrl);
+                GridItemCtrl gridItemCtrl = gridItemCtrls[x + i, y + j];
+                gridItemColumns.Add(gridItemCtrl);
             }
         }
 
@@ -320,7 +320,7 @@ public class GridItemManager : SingletonMono<GridItemManager>
     {
         MonoSingleton<ModuleManager>.Instance.uploadEventManager.UploadEvent("ct_used_tips_times", null);
         // A hint fills the selected cell with its answer; it needs a cell to have been selected.
-        selectGridItmeCtrl.RightAnswer();
+        selectGridItemCtrl.RightAnswer();
     }
 
     /// <summary>
@@ -328,7 +328,7 @@ public class GridItemManager : SingletonMono<GridItemManager>
     /// </summary>
     public void EraseBtnClick()
     {
-        selectGridItmeCtrl.ClearNote();
+        selectGridItemCtrl.ClearNote();
     }
 
     public void PushNote(NoteBody noteBody)
@@ -354,9 +354,9 @@ public class GridItemManager : SingletonMono<GridItemManager>
             Note note = noteBody.notes[i];
 
             // Each undone note re-selects its cell so the redraw and Note toggle act on that cell.
-            selectGridItmeCtrl = note.GridItemCtrl;
-            GiridItmeClick(selectGridItmeCtrl);
-            selectGridItmeCtrl.Note(note.value, false);
+            selectGridItemCtrl = note.GridItemCtrl;
+            GridItemClick(selectGridItemCtrl);
+            selectGridItemCtrl.Note(note.value, false);
         }
         
 
@@ -379,7 +379,7 @@ public class GridItemManager : SingletonMono<GridItemManager>
         {
             for (int y = 0; y < 9; y++)
             {
-                GridItemCtrl gridItemCtrl = gridItmeCtrls[x, y];
+                GridItemCtrl gridItemCtrl = gridItemCtrls[x, y];
                 if (gridItemCtrl.gridItem.notes != null && gridItemCtrl.gridItem.notes.Count > 0)
                 {
                     gridItemCtrl.AnswerClearNote();
@@ -391,7 +391,7 @@ public class GridItemManager : SingletonMono<GridItemManager>
         {
             for (int x = 0; x < 9; x++)
             {
-                GridItemCtrl gridItemCtrl = gridItmeCtrls[x, y];
+                GridItemCtrl gridItemCtrl = gridItemCtrls[x, y];
                 if (!gridItemCtrl.gridItem.isFill)
                 {
                     for (int i = 1; i < 10; i++)
@@ -441,19 +441,19 @@ public class GridItemManager : SingletonMono<GridItemManager>
         if (rowCount == 1)
         {
             MonoSingleton<ModuleManager>.Instance.audioManger.Play_puzzle_complete();
-            gridItemCtrls = GetGridItemsRow(selectGridItmeCtrl.gridItem.y);
+            gridItemCtrls = GetGridItemsRow(selectGridItemCtrl.gridItem.y);
         }
 
         if (columnCount == 1)
         {
             MonoSingleton<ModuleManager>.Instance.audioManger.Play_puzzle_complete();
-            gridItemCtrls = GetGridItemsColumn(selectGridItmeCtrl.gridItem.x);
+            gridItemCtrls = GetGridItemsColumn(selectGridItemCtrl.gridItem.x);
         }
 
         if (gridCount == 1)
         {
             MonoSingleton<ModuleManager>.Instance.audioManger.Play_puzzle_complete();
-            gridItemCtrls = GetGridItemsByPoint((int)selectGridItmeCtrl.topLeft.x, (int)selectGridItmeCtrl.topLeft.y);
+            gridItemCtrls = GetGridItemsByPoint((int)selectGridItemCtrl.topLeft.x, (int)selectGridItemCtrl.topLeft.y);
         }
 
         // Lights one cell per frame, then resets them all together.
@@ -480,10 +480,10 @@ public class GridItemManager : SingletonMono<GridItemManager>
         {
             for (int x = 0; x < 9; x++)
             {
-                GridItemCtrl gridItmeCtrl = gridItmeCtrls[x, y];
-                if (gridItmeCtrl.gridItem.value == number)
+                GridItemCtrl gridItemCtrl = gridItemCtrls[x, y];
+                if (gridItemCtrl.gridItem.value == number)
                 {
-                    if(!gridItmeCtrl.gridItem.isFill)
+                    if(!gridItemCtrl.gridItem.isFill)
                     {
                         isFill = false;
                     }
@@ -508,7 +508,7 @@ public class GridItemManager : SingletonMono<GridItemManager>
         {
             for (int x = 0; x < 9; x++)
             {
-                GridItemCtrl gridItemCtrl = gridItmeCtrls[x, y];
+                GridItemCtrl gridItemCtrl = gridItemCtrls[x, y];
                 if (gridItemCtrl.gridItem.isFill == false)
                 {
                     return false;

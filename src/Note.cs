@@ -11,5 +11,5 @@ public class Note {
 		/// <summary>
 		/// New entries start unfilled.
 		/// </summary>
-		public bool isFiill=false;
+		public bool isFill=false;
 }

@@ -41,7 +41,7 @@ public class NumberItemCtrl : MonoBehaviour
     {
         // Needs a selected cell; in note mode it toggles a mark, otherwise it checks the digit
         // against the answer.
-        GridItemCtrl gridItemCtrl = SingletonMono<GridItemManager>.Instance.selectGridItmeCtrl;
+        GridItemCtrl gridItemCtrl = SingletonMono<GridItemManager>.Instance.selectGridItemCtrl;
 
         if (gameWindow.isOpenNote)
         {

@@ -17,15 +17,15 @@ public class NumberItemManager : SingletonMono<NumberItemManager>
 
     void Init()
     {
-        GameObject PerfabNumberItem = TransformHelper.FindChildByName(transform, "NumberItem").gameObject;
+        GameObject PrefabNumberItem = TransformHelper.FindChildByName(transform, "NumberItem").gameObject;
         Transform parent = transform;
         for (int i = 1; i <= 9; i++)
         {
-            GameObject cloneGridItem = Instantiate(PerfabNumberItem);
-            cloneGridItem.transform.SetParent(parent, false);
-            cloneGridItem.gameObject.SetActive(true);
+            GameObject cloneNumberItem = Instantiate(PrefabNumberItem);
+            cloneNumberItem.transform.SetParent(parent, false);
+            cloneNumberItem.gameObject.SetActive(true);
 
-            var numberItemCtrl = TransformHelper.FindChildByName(cloneGridItem.transform, "Number").gameObject.AddComponent<NumberItemCtrl>();
+            var numberItemCtrl = TransformHelper.FindChildByName(cloneNumberItem.transform, "Number").gameObject.AddComponent<NumberItemCtrl>();
             numberItemCtrl.SetValue(i);
             numberItemCtrls.Add(numberItemCtrl);
         }
@@ -33,14 +33,14 @@ public class NumberItemManager : SingletonMono<NumberItemManager>
         // Keys start disabled shortly after creation, until a cell is selected.
         MonoSingleton<ModuleManager>.Instance.timeManager.AddSchedule(new TimeManager.TaskEvent(() =>
         {
-            DisabeldAllNineNumber();
+            DisableAllNineNumber();
         }),250);
     }
 
     /// <summary>
     /// 关闭九宫格所有数字
     /// </summary>
-    public void DisabeldAllNineNumber()
+    public void DisableAllNineNumber()
     {
         for (int i = 0; i < numberItemCtrls.Count; i++)
         {
@@ -79,7 +79,7 @@ public class NumberItemManager : SingletonMono<NumberItemManager>
         // When the setting is off, every key stays enabled.
         if(!StaticConstVariable.settings.isHighLightOnlyNumber) return;
 
-        DisabeldAllNineNumber();
+        DisableAllNineNumber();
         GetNumberItemCtrlByNote(number).setActive();
     }
 

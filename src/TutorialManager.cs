@@ -10,7 +10,7 @@ using DG.Tweening;
 public class TutorialManager : SingletonMono<TutorialManager> {
 
     private GameWindowData gameWindowData;
-    private GridItemCtrl[,] gridItmeCtrls;
+    private GridItemCtrl[,] gridItemCtrls;
     private List<NumberItemCtrl> numberItemCtrls;
     private Text infoText;
     private GameObject finger;
@@ -33,14 +33,14 @@ public class TutorialManager : SingletonMono<TutorialManager> {
     private void Step1() {
         this.index = 1;
         // These collections are cached when Step1 runs, after the delay, not in Init.
-        this.gridItmeCtrls = GridItemManager.Instance.gridItmeCtrls;
+        this.gridItemCtrls = GridItemManager.Instance.gridItemCtrls;
         this.numberItemCtrls = NumberItemManager.Instance.numberItemCtrls;
         //step1 第一步 显示行
-        GridItemManager.Instance.selectGridItmeCtrl = gridItmeCtrls[4, 4];
-        List<GridItemCtrl> row = GridItemManager.Instance.GetGridItemsRow(GridItemManager.Instance.selectGridItmeCtrl.gridItem.y);
+        GridItemManager.Instance.selectGridItemCtrl = gridItemCtrls[4, 4];
+        List<GridItemCtrl> row = GridItemManager.Instance.GetGridItemsRow(GridItemManager.Instance.selectGridItemCtrl.gridItem.y);
         // The cell is selected before the listeners are cleared. RemoveButtonListener strips every
         // grid listener, so any listener a step needs is added after that call.
-        GridItemManager.Instance.GiridItmeClick(GridItemManager.Instance.selectGridItmeCtrl);
+        GridItemManager.Instance.GridItemClick(GridItemManager.Instance.selectGridItemCtrl);
         RemoveButtonListener();
         for (int i = 0; i < row.Count; i++) {
             GridItemCtrl gridItemCtrl = row[i];
@@ -51,7 +51,7 @@ public class TutorialManager : SingletonMono<TutorialManager> {
                 finger.transform.localPosition = new Vector3(0, 153, 0);
                 infoText.text = "行（row）\n数独游戏棋盘中，横向的9个格子被称为行，棋盘共包含9行，每行都由不重复的1 - 9组成。\n填入正确数字完成该行。";
                 gridItemCtrl.GetComponent<Button>().onClick.AddListener(() => {
-                    GridItemManager.Instance.GiridItmeClick(gridItemCtrl);
+                    GridItemManager.Instance.GridItemClick(gridItemCtrl);
                     // After the cell is tapped, the finger moves down to point at the digit to
                     // press.
                     finger.transform.localPosition = new Vector3(-148, -639, 0);
@@ -66,7 +66,7 @@ public class TutorialManager : SingletonMono<TutorialManager> {
             NumberItemCtrl numberItemCtrl = numberItemCtrls[i];
             // Only the button whose value equals the selected cell's answer gets a listener, so
             // the other digits do nothing once RemoveNumberListener has run.
-            if (numberItemCtrl.value == GridItemManager.Instance.selectGridItmeCtrl.gridItem.value) {
+            if (numberItemCtrl.value == GridItemManager.Instance.selectGridItemCtrl.gridItem.value) {
                 numberItemCtrl.GetComponent<Button>().onClick.AddListener(() => {
                     numberItemCtrl.ButtonClick();
                     // The next step starts 1000 ms after the correct digit, so the filled value
@@ -80,9 +80,9 @@ public class TutorialManager : SingletonMono<TutorialManager> {
     private void Step2() {
         this.index = 2;
         //step2 第二步 显示列
-        GridItemManager.Instance.selectGridItmeCtrl = gridItmeCtrls[4, 3];
-        List<GridItemCtrl> column = GridItemManager.Instance.GetGridItemsColumn(GridItemManager.Instance.selectGridItmeCtrl.gridItem.x);
-        GridItemManager.Instance.GiridItmeClick(GridItemManager.Instance.selectGridItmeCtrl);
+        GridItemManager.Instance.selectGridItemCtrl = gridItemCtrls[4, 3];
+        List<GridItemCtrl> column = GridItemManager.Instance.GetGridItemsColumn(GridItemManager.Instance.selectGridItemCtrl.gridItem.x);
+        GridItemManager.Instance.GridItemClick(GridItemManager.Instance.selectGridItemCtrl);
         RemoveButtonListener();
         for (int i = 0; i < column.Count; i++) {
             GridItemCtrl gridItemCtrl = column[i];
@@ -92,7 +92,7 @@ public class TutorialManager : SingletonMono<TutorialManager> {
                 finger.transform.localPosition = new Vector3(0, 290, 0);
                 infoText.text = "列（Column）\n数独游戏棋盘中，纵向的9个格子被称为列，棋盘共包含9列，每列都由不重复的1 - 9组成。\n填入正确数字完成该列。";
                 gridItemCtrl.GetComponent<Button>().onClick.AddListener(() => {
-                    GridItemManager.Instance.GiridItmeClick(gridItemCtrl);
+                    GridItemManager.Instance.GridItemClick(gridItemCtrl);
                     finger.transform.localPosition = new Vector3(-261, -639, 0);
                 });
             } else {
@@ -103,7 +103,7 @@ public class TutorialManager : SingletonMono<TutorialManager> {
         RemoveNumberListener();
         for (int i = 0; i < numberItemCtrls.Count; i++) {
             NumberItemCtrl numberItemCtrl = numberItemCtrls[i];
-            if (numberItemCtrl.value == GridItemManager.Instance.selectGridItmeCtrl.gridItem.value) {
+            if (numberItemCtrl.value == GridItemManager.Instance.selectGridItemCtrl.gridItem.value) {
                 numberItemCtrl.GetComponent<Button>().onClick.AddListener(() => {
                     numberItemCtrl.ButtonClick();
                     ModuleManager.Instance.timeManager.AddSchedule(delegate { Step3(); }, 1000);
@@ -115,11 +115,11 @@ public class TutorialManager : SingletonMono<TutorialManager> {
     private void Step3() {
         this.index = 3;
         //step3 第三步 显示宫 EGridItemType.Nine
-        GridItemManager.Instance.selectGridItmeCtrl = gridItmeCtrls[1, 7];
+        GridItemManager.Instance.selectGridItemCtrl = gridItemCtrls[1, 7];
         // The block is looked up from the cell's topLeft corner, and index 4 of the block is
         // treated as the selected cell.
-        List<GridItemCtrl> nineItem = GridItemManager.Instance.GetGridItemsByPoint((int)GridItemManager.Instance.selectGridItmeCtrl.topLeft.x, (int)GridItemManager.Instance.selectGridItmeCtrl.topLeft.y);
-        GridItemManager.Instance.GiridItmeClick(GridItemManager.Instance.selectGridItmeCtrl);
+        List<GridItemCtrl> nineItem = GridItemManager.Instance.GetGridItemsByPoint((int)GridItemManager.Instance.selectGridItemCtrl.topLeft.x, (int)GridItemManager.Instance.selectGridItemCtrl.topLeft.y);
+        GridItemManager.Instance.GridItemClick(GridItemManager.Instance.selectGridItemCtrl);
 
         RemoveButtonListener();
         for (int i = 0; i < nineItem.Count; i++) {
@@ -129,7 +129,7 @@ public class TutorialManager : SingletonMono<TutorialManager> {
                 finger.transform.localPosition = new Vector3(-338, -158, 0);
                 infoText.text = "宫（Block）\n数独游戏棋盘中，用粗浅隔开的3x3格子被称为宫，棋盘共包含9个宫，每个宫都由不重复的1 - 9组成。\n填入正确数字完成该宫";
                 gridItemCtrl.GetComponent<Button>().onClick.AddListener(() => {
-                    GridItemManager.Instance.GiridItmeClick(gridItemCtrl);
+                    GridItemManager.Instance.GridItemClick(gridItemCtrl);
                     finger.transform.localPosition = new Vector3(-384, -639, 0);
                 });
             } else {
@@ -140,7 +140,7 @@ public class TutorialManager : SingletonMono<TutorialManager> {
         RemoveNumberListener();
         for (int i = 0; i < numberItemCtrls.Count; i++) {
             NumberItemCtrl numberItemCtrl = numberItemCtrls[i];
-            if (numberItemCtrl.value == GridItemManager.Instance.selectGridItmeCtrl.gridItem.value) {
+            if (numberItemCtrl.value == GridItemManager.Instance.selectGridItemCtrl.gridItem.value) {
                 numberItemCtrl.GetComponent<Button>().onClick.AddListener(() => {
                     numberItemCtrl.ButtonClick();
                     ModuleManager.Instance.timeManager.AddSchedule(delegate {
@@ -159,36 +159,36 @@ public class TutorialManager : SingletonMono<TutorialManager> {
         RemoveButtonListener();
         RemoveNumberListener();
         //摒除
-        gridItmeCtrls[3, 3].SetActive();
-        gridItmeCtrls[5, 3].SetActive();
-        gridItmeCtrls[3, 5].SetActive();
-        gridItmeCtrls[4, 5].SetActive();
-        gridItmeCtrls[5, 5].SetActive();
+        gridItemCtrls[3, 3].SetActive();
+        gridItemCtrls[5, 3].SetActive();
+        gridItemCtrls[3, 5].SetActive();
+        gridItemCtrls[4, 5].SetActive();
+        gridItemCtrls[5, 5].SetActive();
 
-        GridItemManager.Instance.selectGridItmeCtrl = gridItmeCtrls[4, 4];
-        List<GridItemCtrl> nineItem = GridItemManager.Instance.GetGridItemsByPoint((int)GridItemManager.Instance.selectGridItmeCtrl.topLeft.x, (int)GridItemManager.Instance.selectGridItmeCtrl.topLeft.y);
+        GridItemManager.Instance.selectGridItemCtrl = gridItemCtrls[4, 4];
+        List<GridItemCtrl> nineItem = GridItemManager.Instance.GetGridItemsByPoint((int)GridItemManager.Instance.selectGridItemCtrl.topLeft.x, (int)GridItemManager.Instance.selectGridItemCtrl.topLeft.y);
         for (int i = 0; i < nineItem.Count; i++) {
             nineItem[i].girdNineNormalBGColor();
         }
 
         // The row through [4, 4] gets the error colour; this is the red area the help text refers
         // to.
-        List<GridItemCtrl> row = GridItemManager.Instance.GetGridItemsRow(GridItemManager.Instance.selectGridItmeCtrl.gridItem.y);
+        List<GridItemCtrl> row = GridItemManager.Instance.GetGridItemsRow(GridItemManager.Instance.selectGridItemCtrl.gridItem.y);
         for (int i = 0; i < row.Count; i++) {
             row[i].girdErrorBGColor();
         }
         finger.transform.localPosition = new Vector3(-16, 255, 0);
 
-        gridItmeCtrls[0, 4].SetActive();
-        gridItmeCtrls[0, 4].girdSelectBGColor();
-        gridItmeCtrls[0, 4].girdSelectTextColor();
+        gridItemCtrls[0, 4].SetActive();
+        gridItemCtrls[0, 4].girdSelectBGColor();
+        gridItemCtrls[0, 4].girdSelectTextColor();
 
-        gridItmeCtrls[4, 3].girdSelectOtherBGColor();
+        gridItemCtrls[4, 3].girdSelectOtherBGColor();
 
         // Tapping [4, 3] only selects it and moves the finger; the digit is entered through
         // numberItemCtrls[2].
-        gridItmeCtrls[4, 3].GetComponent<Button>().onClick.AddListener(() => {
-            GridItemManager.Instance.selectGridItmeCtrl = gridItmeCtrls[4, 3];
+        gridItemCtrls[4, 3].GetComponent<Button>().onClick.AddListener(() => {
+            GridItemManager.Instance.selectGridItemCtrl = gridItemCtrls[4, 3];
             finger.transform.localPosition = new Vector3(-280, -639, 0);
         });
 
@@ -206,7 +206,7 @@ public class TutorialManager : SingletonMono<TutorialManager> {
         // The loops assume a full 9x9 array of controls.
         for (int i = 0; i < 9; i++) {
             for (int j = 0; j < 9; j++) {
-                gridItmeCtrls[i, j].GetComponent<Button>().onClick.RemoveAllListeners();
+                gridItemCtrls[i, j].GetComponent<Button>().onClick.RemoveAllListeners();
             }
         }
     }
@@ -223,7 +223,7 @@ public class TutorialManager : SingletonMono<TutorialManager> {
     private void ClearText() {
         for (int i = 0; i < 9; i++) {
             for (int j = 0; j < 9; j++) {
-                GridItemCtrl gridItemCtrl = gridItmeCtrls[i, j];
+                GridItemCtrl gridItemCtrl = gridItemCtrls[i, j];
                 gridItemCtrl.ClearText();
                 gridItemCtrl.gridNormalBGColor();
             }

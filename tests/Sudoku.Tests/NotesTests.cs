@@ -141,12 +141,12 @@ namespace Sudoku.Tests
                 Assert.DoesNotContain("CoutnBG", tools);
                 Assert.DoesNotContain("AdIcon", tools);
 
-                GridItemCtrl empty = grid.gridItmeCtrls.Cast<GridItemCtrl>().First(c => !c.gridItem.isFill);
-                grid.GiridItmeClick(empty);
+                GridItemCtrl empty = grid.gridItemCtrls.Cast<GridItemCtrl>().First(c => !c.gridItem.isFill);
+                grid.GridItemClick(empty);
                 Assert.Null(EnginePlayer.Click("TipsBtn"));
                 Assert.True(empty.gridItem.isFill);
                 Assert.Null(EnginePlayer.Click("AllNoteBtn"));
-                Assert.Contains(grid.gridItmeCtrls.Cast<GridItemCtrl>(), c => c.gridItem.notes != null && c.gridItem.notes.Count > 0);
+                Assert.Contains(grid.gridItemCtrls.Cast<GridItemCtrl>(), c => c.gridItem.notes != null && c.gridItem.notes.Count > 0);
                 Assert.Equal(tips, StaticConstVariable.gameData.tipsCount);
                 Assert.Equal(noteAll, StaticConstVariable.gameData.noteAllCount);
                 EnginePlayer.Click("BackBtn");

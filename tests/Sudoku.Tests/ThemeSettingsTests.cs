@@ -118,7 +118,7 @@ namespace Sudoku.Tests
     [Collection("InProcess")]
     public class ThemeSettingsInProcessTests
     {
-        static int[] BoardFontSizes() => SingletonMono<GridItemManager>.Instance.gridItmeCtrls.Cast<GridItemCtrl>()
+        static int[] BoardFontSizes() => SingletonMono<GridItemManager>.Instance.gridItemCtrls.Cast<GridItemCtrl>()
             .Select(c => c.transform.Find("ContentText").GetComponent<Text>().fontSize).Distinct().ToArray();
 
         [Fact]
