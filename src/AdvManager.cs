@@ -80,13 +80,13 @@ public class AdvManager : MonoSingleton<AdvManager>
     public void PostIsOpenAdv(Action<string> action = null)
     {
         Dictionary<string, System.Object> dic = new Dictionary<string, System.Object>();
-        Dictionary<string, System.Object> dic1 = new Dictionary<string, System.Object>();
-        Dictionary<string, System.Object> dic2 = new Dictionary<string, System.Object>();
-        dic2.Add("av", "1.0.0");
-        dic2.Add("cl", BuildConfig.GetChannelId());
-        dic1.Add("ak", configAK);
-        dic1.Add("extras", dic2);
-        dic.Add("data", dic1);
+        Dictionary<string, System.Object> data = new Dictionary<string, System.Object>();
+        Dictionary<string, System.Object> extras = new Dictionary<string, System.Object>();
+        extras.Add("av", "1.0.0");
+        extras.Add("cl", BuildConfig.GetChannelId());
+        data.Add("ak", configAK);
+        data.Add("extras", extras);
+        dic.Add("data", data);
 
         byte[] bytes = Encoding.Default.GetBytes(ModuleManager.Instance.jsonManager.ObjectToJson(dic));
 
@@ -177,7 +177,7 @@ public class AdvManager : MonoSingleton<AdvManager>
         baseAdv.ShowVideo();
     }
 
-    public void LoadNavite()
+    public void LoadNative()
     {
         if (baseAdv == null)
             return;

@@ -21,7 +21,7 @@ public class ChallengeDataManager : SingletonMono<ChallengeDataManager>
 
     public override void Awake() {
         base.Awake();
-        fileName = StaticConstVariable.challangeDateTime;
+        fileName = StaticConstVariable.challengeDateTime;
         // Save reads the file first; Init runs only when the read returns null.
         Save();
     }
@@ -175,7 +175,7 @@ public class ChallengeDataManager : SingletonMono<ChallengeDataManager>
 
 
         int irand = 12;
-        int mysudokumd_index_pos = level + 1;
+        int blankThreshold = level + 1;
         int index = 0;
 
         for (int i = 0; i < 9; i++) {
@@ -188,7 +188,7 @@ public class ChallengeDataManager : SingletonMono<ChallengeDataManager>
                 gridItem.y = i;
                 // The value is read as [j, i] with x = j, so x indexes the first array dimension.
                 gridItem.value = sdkIntList[j, i];
-                if (rand >= mysudokumd_index_pos) {
+                if (rand >= blankThreshold) {
                     gridItem.isFill = true;
                 } else {
                     gridItem.isFill = false;

@@ -27,7 +27,7 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
     /// </summary>
     public const int leftYear = 2020;
     public const int leftMonth = 1;
-    private ClandeItemCtrl selectLanderItemCtrl;
+    private ClandeItemCtrl selectClandeItemCtrl;
 
     void Start()
     {
@@ -79,7 +79,7 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
     /// </summary>
     public void AddFinishDate()
     {
-        string date = StaticConstVariable.challangeDateTime;
+        string date = StaticConstVariable.challengeDateTime;
         if (!challengeData.FinishedDate.Contains(date))
         {
             challengeData.FinishedDate.Add(date);
@@ -95,9 +95,9 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
     /// </summary>
     private void AddFinishMonth()
     {
-        int mouth = TimeDateTools.GetMouthDays(int_NewYear, int_NewMonth);
+        int dayCount = TimeDateTools.GetMonthDays(int_NewYear, int_NewMonth);
         bool getAll = true;
-        for (int i = 1; i <= mouth; i++)
+        for (int i = 1; i <= dayCount; i++)
         {
             string findDate = new DateTime(int_NewYear, int_NewMonth, i).ToString("yyyy-MM-dd");
             if (!challengeData.FinishedDate.Contains(findDate))
@@ -137,7 +137,7 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
         YearMonth.text = year + "年" + month + "月";
         GameObject prefab = TransformHelper.FindChildByName(transform, "Item").gameObject;
         // 总天数
-        int mouth = TimeDateTools.GetMouthDays(year, month);
+        int dayCount = TimeDateTools.GetMonthDays(year, month);
         int dayOfWeek = TimeDateTools.GetDayOfWeek(year, month, 1);
         // Adds blank cells to pad the first week, with Monday as column one. For example, a month
         // starting on a Wednesday (3) gets two blanks.
@@ -150,7 +150,7 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
             empty.GetComponent<Button>().onClick.RemoveAllListeners();
         }
 
-        for (int i = 1; i <= mouth; i++)
+        for (int i = 1; i <= dayCount; i++)
         {
 
             GameObject go = ModuleManager.Instance.poolManager.CreateObject(ClandeItem, prefab, parent);
@@ -204,20 +204,20 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
                 TransformHelper.FindChildByName(transform, "StartGameBtn").gameObject.SetActive(true);
                 // Puts the previously selected cell back to Finish or UnlockButNotFinish. Today's
                 // and locked cells are not handled here.
-                if (selectLanderItemCtrl != null)
+                if (selectClandeItemCtrl != null)
                 {
-                    if (challengeData.FinishedDate.Contains(selectLanderItemCtrl.date))
+                    if (challengeData.FinishedDate.Contains(selectClandeItemCtrl.date))
                     {
-                        selectLanderItemCtrl.SetState(ClandeItemState.Finish);
+                        selectClandeItemCtrl.SetState(ClandeItemState.Finish);
                     }
                     else
                     {
-                        selectLanderItemCtrl.SetState(ClandeItemState.UnlockButNotFinish);
+                        selectClandeItemCtrl.SetState(ClandeItemState.UnlockButNotFinish);
                     }
 
                 }
-                selectLanderItemCtrl = clandeItemCtrl;
-                selectLanderItemCtrl.SetState(ClandeItemState.Select);
+                selectClandeItemCtrl = clandeItemCtrl;
+                selectClandeItemCtrl.SetState(ClandeItemState.Select);
             });
 
         }
@@ -282,7 +282,7 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
 
     private void ClearChildren()
     {
-        selectLanderItemCtrl = null;
+        selectClandeItemCtrl = null;
         ModuleManager.Instance.poolManager.CollectObjectByKey(ClandeItem, parent);
     }
 
@@ -303,7 +303,7 @@ public class CreateclandeManager : SingletonMono<CreateclandeManager>
     public void StartGame()
     {
         StaticConstVariable.gameMode = GameMode.Chanllenge;
-        StaticConstVariable.challangeDateTime = new DateTime(int_NewYear, int_NewMonth, int_NewDay).ToString("yyyy-MM-dd");
+        StaticConstVariable.challengeDateTime = new DateTime(int_NewYear, int_NewMonth, int_NewDay).ToString("yyyy-MM-dd");
         ModuleManager.Instance.windowManager.OpenWindow(WindowType.GameWindow);
     }
 }

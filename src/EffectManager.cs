@@ -68,19 +68,19 @@ public class EffectManager : SingletonMono<EffectManager>
     /// <summary>
     /// 创建特效后
     /// </summary>
-    /// <param name="postion"></param>
+    /// <param name="position"></param>
     /// <param name="quaternion"></param>
     /// <param name="name"></param>
     /// <param name="scale"></param>
     /// <param name="delayDestroyTime">延迟destroy时间</param>
     /// <returns></returns>
-    public GameObject CreateEffectByTime(string name, Vector3 postion, Quaternion quaternion, Vector3 scale, Transform parent, float delayDestroyTime = 1)
+    public GameObject CreateEffectByTime(string name, Vector3 position, Quaternion quaternion, Vector3 scale, Transform parent, float delayDestroyTime = 1)
     {
         GameObject effect = (GameObject)ModuleManager.Instance.poolManager.CreateObject(name,ModuleManager.Instance.resManager.LoadEffect(name),null);
         // Reparented to the container after creation regardless of the parent argument, which is
         // unused.
         effect.transform.parent = effectContainer;
-        effect.transform.position = postion;
+        effect.transform.position = position;
         effect.transform.rotation = quaternion;
         effect.transform.localScale = scale;
         ParticleSystem[] particleSystems = effect.GetComponentsInChildren<ParticleSystem>();
@@ -101,15 +101,15 @@ public class EffectManager : SingletonMono<EffectManager>
     /// 创建特效，调用CollectEffect()函数回收
     /// </summary>
     /// <param name="name"></param>
-    /// <param name="postion"></param>
+    /// <param name="position"></param>
     /// <param name="quaternion"></param>
     /// <param name="scale"></param>
     /// <returns></returns>
-    public GameObject CreateEffect(string name, Vector3 postion, Quaternion quaternion, Vector3 scale)
+    public GameObject CreateEffect(string name, Vector3 position, Quaternion quaternion, Vector3 scale)
     {
         GameObject effect = (GameObject)ModuleManager.Instance.poolManager.CreateObject(name, ModuleManager.Instance.resManager.LoadEffect(name), null);
         effect.transform.parent = effectContainer;
-        effect.transform.position = postion;
+        effect.transform.position = position;
         effect.transform.rotation = quaternion;
         effect.transform.localScale = scale;
         ParticleSystem[] particleSystems = effect.GetComponentsInChildren<ParticleSystem>();

@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class EffectMoveCtrl : MonoBehaviour
 {
-    private Transform owener;
+    private Transform owner;
     private float height;
     private bool isUseScale = true;
 
-    public void SetTarget(Transform owener, float height = 0f, bool isUseScale = true)
+    public void SetTarget(Transform owner, float height = 0f, bool isUseScale = true)
     {
-        this.owener = owener;
+        this.owner = owner;
         this.height = height;
         this.isUseScale = isUseScale;
     }
@@ -19,21 +19,21 @@ public class EffectMoveCtrl : MonoBehaviour
     private void Update()
     {
         // No target means no movement, so a fresh instance stays where it was placed.
-        if (owener == null)
+        if (owner == null)
         {
             return;
         }
         // Hides itself when the target is inactive but still moves this frame.
-        if (!owener.gameObject.activeSelf)
+        if (!owner.gameObject.activeSelf)
         {
             transform.gameObject.SetActive(false);
         }
 
-        transform.position = owener.position + Vector3.up * height;
+        transform.position = owner.position + Vector3.up * height;
 
         if (isUseScale)
         {
-            transform.localScale = owener.transform.localScale;
+            transform.localScale = owner.transform.localScale;
         }
     }
 

@@ -5,28 +5,28 @@ using UnityEngine;
 /// </summary>
 public class EmojisMoveCtrl : MonoBehaviour
 {
-    private Transform owener;
+    private Transform owner;
     private float height;
     private float scale;
 
-    public void SetTarget(Transform owener, float scale = 1f,float height = 0f)
+    public void SetTarget(Transform owner, float scale = 1f,float height = 0f)
     {
-        this.owener = owener;
+        this.owner = owner;
         this.height = height;
         this.scale = scale;
     }
 
     private void Update()
     {
-        if (owener == null)
+        if (owner == null)
         {
             return;
         }
-        if (!owener.gameObject.activeSelf)
+        if (!owner.gameObject.activeSelf)
         {
             transform.gameObject.SetActive(false);
         }
-        transform.position = owener.position + Vector3.up * height;
+        transform.position = owner.position + Vector3.up * height;
 
         // The scale is absolute and does not follow the target's scale.
         transform.localScale = Vector3.one * scale;

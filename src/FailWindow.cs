@@ -77,7 +77,7 @@ public class FailWindow : BaseWindow
                             switch (StaticConstVariable.gameMode)
                             {
                                 case GameMode.Chanllenge:
-                                    file = StaticConstVariable.challangeDateTime;
+                                    file = StaticConstVariable.challengeDateTime;
                                     break;
                                 case GameMode.SelectLevel:
                                     file = StaticConstVariable.difficulty + "_" + StaticConstVariable.selectLevel;
@@ -105,7 +105,7 @@ public class FailWindow : BaseWindow
                             {
                                 selectLevelWindow.GetSelectLevelScrollView().UnlockNextLevel(StaticConstVariable.selectLevel + 1);
                             }
-                            selectLevelWindow.GetSelectLevelScrollView().UPdateList();
+                            selectLevelWindow.GetSelectLevelScrollView().UpdateList();
                             // The level is advanced before GameWindow is reopened, so the new game
                             // loads the next level.
                             StaticConstVariable.selectLevel++;
@@ -152,10 +152,10 @@ public class FailWindow : BaseWindow
             transform.FindChildByName("NextBtn").gameObject.SetActive(false);
             transform.FindChildByName("DifficultyBG").gameObject.SetActive(false);
             transform.FindChildByName("LevelBG").gameObject.SetActive(false);
-            transform.FindChildByName("Date").GetComponent<Text>().text = StaticConstVariable.challangeDateTime;
+            transform.FindChildByName("Date").GetComponent<Text>().text = StaticConstVariable.challengeDateTime;
             ModuleManager.Instance.timeManager.AddSchedule(() => {
                 GameWindowManager.Instance.Cancel();
-                string file = StaticConstVariable.challangeDateTime;
+                string file = StaticConstVariable.challengeDateTime;
                 ModuleManager.Instance.iOManager.DeleteFile(file);
             }, 10);
         }

@@ -310,7 +310,7 @@ public class GameWindow : BaseWindow
             case GameMode.Chanllenge:
                 // In challenge mode the label shows the challenge date string in place of a
                 // difficulty name.
-                EasyLevelText.text = StaticConstVariable.challangeDateTime;                
+                EasyLevelText.text = StaticConstVariable.challengeDateTime;                
                 break;
             case GameMode.SelectLevel:
                 EasyLevelText.text = ParseDifficult.ParseDifficulty();

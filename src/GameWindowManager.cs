@@ -92,7 +92,7 @@ public class GameWindowManager : SingletonMono<GameWindowManager>
         switch (StaticConstVariable.gameMode)
         {
             case GameMode.Chanllenge:
-                fileName = StaticConstVariable.challangeDateTime;
+                fileName = StaticConstVariable.challengeDateTime;
                 MonoSingleton<ModuleManager>.Instance.timeManager.AddSchedule(() =>
                 {
                     // Deferred by the schedule value 10, so the challenge data can be ready first.

@@ -7,12 +7,12 @@ using static TimeManager;
 /// </summary>
 public class RunEffectCtrl : MonoBehaviour
 {
-    private Transform owener;
+    private Transform owner;
     private float height;
 
-    public void SetTarget(Transform owener, float height = 0f, float destroyTime = 1)
+    public void SetTarget(Transform owner, float height = 0f, float destroyTime = 1)
     {
-        this.owener = owener;
+        this.owner = owner;
         this.height = height;
         // Invoke is string based, so renaming Close silently stops the timed collection.
         Invoke("Close", destroyTime);
@@ -20,22 +20,22 @@ public class RunEffectCtrl : MonoBehaviour
 
     private void Update()
     {
-        if (owener == null)
+        if (owner == null)
         {
             return;
         }
-        if (!owener.gameObject.activeSelf)
+        if (!owner.gameObject.activeSelf)
         {
             // Collects early when the target is hidden; CancelInvoke stops a second collection.
             Close();
             transform.gameObject.SetActive(false);
         }
-        transform.position = owener.position + Vector3.up * height;
+        transform.position = owner.position + Vector3.up * height;
 
 
-        transform.localScale = owener.transform.localScale;
+        transform.localScale = owner.transform.localScale;
 
-        transform.rotation = owener.transform.rotation;
+        transform.rotation = owner.transform.rotation;
     }
 
     private void Close()

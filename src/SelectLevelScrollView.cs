@@ -65,10 +65,10 @@ public class SelectLevelScrollView : MonoBehaviour
                 StaticConstVariable.difficulty = (Difficulty)Enum.Parse(typeof(Difficulty), key);
                 StaticConstVariable.selectLevel = index;
                 StaticConstVariable.gameMode = GameMode.SelectLevel;
-                string key2 = $"{StaticConstVariable.difficulty}_{StaticConstVariable.selectLevel}";
+                string file = $"{StaticConstVariable.difficulty}_{StaticConstVariable.selectLevel}";
                 // Deletes the saved progress file for this difficulty and level, so replaying a
                 // finished level starts fresh.
-                ModuleManager.Instance.iOManager.DeleteFile(key2);
+                ModuleManager.Instance.iOManager.DeleteFile(file);
                 ModuleManager.Instance.windowManager.OpenWindow(WindowType.GameWindow);
             });
         }
@@ -82,7 +82,7 @@ public class SelectLevelScrollView : MonoBehaviour
                 // Selected is updated and the list redrawn before the game window opens, so the
                 // highlight is already moved on return.
                 AddSelected(index);
-                UPdateList();
+                UpdateList();
                 StaticConstVariable.gameMode = GameMode.SelectLevel;
                 StaticConstVariable.difficulty = (Difficulty)Enum.Parse(typeof(Difficulty), key);
                 StaticConstVariable.selectLevel = index;
@@ -152,7 +152,7 @@ public class SelectLevelScrollView : MonoBehaviour
         AddUnlockButNotFinished(level);
         AddSelected(level++);
         AddLockAD(level);
-        UPdateList();
+        UpdateList();
     }
 
     private void Read()
@@ -269,7 +269,7 @@ public class SelectLevelScrollView : MonoBehaviour
         return 0;
     }
 
-    public void UPdateList()
+    public void UpdateList()
     {
         uiCircularSV.UpdateList();
     }

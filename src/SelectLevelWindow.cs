@@ -67,9 +67,9 @@ public class SelectLevelWindow : BaseWindow
                     buttonList[i].onClick.AddListener(delegate ()
                     {
                         // Tab indices 0 to 3 must match both the header items' order and the order
-                        // SelectLevelScrollViews is filled in SelectTittle.
+                        // SelectLevelScrollViews is filled in SelectTitle.
                         SingletonMono<SelectLevelItemManager>.Instance.Select(0);
-                        SelectTittle(0);
+                        SelectTitle(0);
                         StaticConstVariable.difficulty = Difficulty.Simple;
                     });
                     break;
@@ -77,7 +77,7 @@ public class SelectLevelWindow : BaseWindow
                     buttonList[i].onClick.AddListener(delegate ()
                     {
                         SingletonMono<SelectLevelItemManager>.Instance.Select(1);
-                        SelectTittle(1);
+                        SelectTitle(1);
                         StaticConstVariable.difficulty = Difficulty.Middle;
                     });
                     break;
@@ -85,7 +85,7 @@ public class SelectLevelWindow : BaseWindow
                     buttonList[i].onClick.AddListener(delegate ()
                     {
                         SingletonMono<SelectLevelItemManager>.Instance.Select(2);
-                        SelectTittle(2);
+                        SelectTitle(2);
                         StaticConstVariable.difficulty = Difficulty.Difficult;
                     });
                     break;
@@ -93,7 +93,7 @@ public class SelectLevelWindow : BaseWindow
                     buttonList[i].onClick.AddListener(delegate ()
                     {
                         SingletonMono<SelectLevelItemManager>.Instance.Select(3);
-                        SelectTittle(3);
+                        SelectTitle(3);
                         StaticConstVariable.difficulty = Difficulty.Master;
                     });
                     break;
@@ -105,11 +105,11 @@ public class SelectLevelWindow : BaseWindow
         // once.
         ModuleManager.Instance.timeManager.AddSchedule(delegate ()
         {
-            SelectTittle(0);
+            SelectTitle(0);
         }, 100);
     }
 
-    private void SelectTittle(int index)
+    private void SelectTitle(int index)
     {
         // The panel list is filled lazily on first use, so GetSelectLevelScrollView indexes an
         // empty list, and throws, until a tab has been chosen.

@@ -53,6 +53,6 @@ public partial class StaticConstVariable
     /// <summary>
     /// Set once when the class initializes, so it is not refreshed if the app runs past midnight.
     /// </summary>
-    public static string challangeDateTime= DateTime.Now.ToString("yyyy-MM-dd");
+    public static string challengeDateTime= DateTime.Now.ToString("yyyy-MM-dd");
     public static GameMode gameMode = GameMode.SelectLevel;
 }

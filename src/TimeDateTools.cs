@@ -8,11 +8,11 @@ public class TimeDateTools
     /// 通过年月获取某个月总天数
     /// </summary>
     /// <param name="year">年份</param>
-    /// <param name="mouth">月份</param>
+    /// <param name="month">月份</param>
     /// <returns>返回天数</returns>
-    public static int GetMouthDays(int year, int mouth)
+    public static int GetMonthDays(int year, int month)
     {
-        int dayCount = DateTime.DaysInMonth(year, mouth);
+        int dayCount = DateTime.DaysInMonth(year, month);
         return dayCount;
     }
     //2.通过年月日获取显示星期几
@@ -20,12 +20,12 @@ public class TimeDateTools
     /// 通过年月日获取显示星期几
     /// </summary>
     /// <param name="year">年份</param>
-    /// <param name="mouth">月份</param>
+    /// <param name="month">月份</param>
     /// <param name="day">日</param>
     /// <returns>返回星期几</returns>
-    public static int GetDayOfWeek(int year, int mouth, int day)
+    public static int GetDayOfWeek(int year, int month, int day)
     {
-        DateTime dt = new DateTime(year, mouth, day);
+        DateTime dt = new DateTime(year, month, day);
         switch (dt.DayOfWeek.ToString())
         {
             case "Monday":

@@ -436,19 +436,19 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
         int parentWidth = Screen.width;
         // Native container is 3/4 of screen width tall and sits 20 px above the bottom, e.g.
         // 1080x1920 gives 810 px tall at top 1090.
-        int parentHeigth = (int)(Screen.width * 0.75f);
+        int parentHeight = (int)(Screen.width * 0.75f);
         int parentLeft = 0;
-        int parentTop = Screen.height - parentHeigth - 20;
+        int parentTop = Screen.height - parentHeight - 20;
         int orientation = 0;
-        config.parentProperty = new ATNativeItemProperty(parentLeft, parentTop, parentWidth, parentHeigth, bkgColor, textColor, orientation);
+        config.parentProperty = new ATNativeItemProperty(parentLeft, parentTop, parentWidth, parentHeight, bkgColor, textColor, orientation);
 
         //main img，此属性对应image广告中的主图内容
         parentLeft = 0;
         parentTop = 0;
         parentWidth = Screen.width;
-        parentHeigth = Screen.height;
+        parentHeight = Screen.height;
         orientation = 0;//不做设置
-        config.mainImageProperty = new ATNativeItemProperty(parentLeft, parentTop, parentWidth, parentHeigth, bkgColor, textColor, orientation);
+        config.mainImageProperty = new ATNativeItemProperty(parentLeft, parentTop, parentWidth, parentHeight, bkgColor, textColor, orientation);
         ATNativeAdView nav = new ATNativeAdView(config);
         // Kept in ATManager so cleanNativeView can later remove this same view.
         ATManager.anyThinkNativeAdView = nav;
@@ -701,7 +701,7 @@ public class ToponAdv : MonoSingleton<ToponAdv>, BaseAdv
         {
             Print.Log("Developer onAdImpressed------:" + placementId + "->" + JsonMapper.ToJson(callbackInfo.toDictionary()));
             // Each impression starts the next native load so one is ready for the next show.
-            MonoSingleton<ModuleManager>.Instance.advManager.LoadNavite();
+            MonoSingleton<ModuleManager>.Instance.advManager.LoadNative();
         }
 
         public void onAdClicked(string placementId, ATCallbackInfo callbackInfo)

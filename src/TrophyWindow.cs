@@ -87,12 +87,12 @@ public class TrophyWindow : BaseWindow
             Helper.TransformHelper.FindChildByName(yearItemObj.transform, "YearText").GetComponent<Text>().text = year.ToString();
 
             var monthItem = Helper.TransformHelper.FindChildByName(yearItemObj.transform, "MonthItem").gameObject;
-            var motnthParent = Helper.TransformHelper.FindChildByName(yearItemObj.transform, "MonthParent");
+            var monthParent = Helper.TransformHelper.FindChildByName(yearItemObj.transform, "MonthParent");
 
             for(int j = 1; j < 13; j++)
             {
                 var monthItemObj = UnityEngine.Object.Instantiate(monthItem);
-                monthItemObj.transform.SetParent(motnthParent, false);
+                monthItemObj.transform.SetParent(monthParent, false);
                 monthItemObj.gameObject.SetActive(true);
 
                 // The label is the month number followed by a suffix character.

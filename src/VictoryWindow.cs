@@ -121,18 +121,18 @@ public class VictoryWindow : BaseWindow
         SingletonMono<GameWindowManager>.Instance.Cancel();
         // These defaults apply to any mode not listed below: 10 coins and 100 experience.
         int coin = 10;
-        int exeprience = 100;
+        int experience = 100;
         switch (StaticConstVariable.gameMode)
         {
             // Challenge mode pays a flat 10 coins and 25 experience whatever the difficulty, and
             // hides next-level and level fields because a daily challenge has no following level.
             case GameMode.Chanllenge:
                 coin = 10;
-                exeprience = 25;
+                experience = 25;
                 TransformHelper.FindChildByName(transform, "NextBtn").gameObject.SetActive(false);
                 TransformHelper.FindChildByName(transform, "DifficultyBG").gameObject.SetActive(false);
                 TransformHelper.FindChildByName(transform, "LevelBG").gameObject.SetActive(false);
-                TransformHelper.FindChildByName(transform, "Date").GetComponent<Text>().text = StaticConstVariable.challangeDateTime;
+                TransformHelper.FindChildByName(transform, "Date").GetComponent<Text>().text = StaticConstVariable.challengeDateTime;
                 SingletonMono<CreateclandeManager>.Instance.AddFinishDate();
                 ModuleManager.Instance.uploadEventManager.UploadEvent("ct_won_daily_times", null);
                 break;
@@ -154,7 +154,7 @@ public class VictoryWindow : BaseWindow
                 {
                     selectLevelWindow.GetSelectLevelScrollView().AddSelected(StaticConstVariable.selectLevel + 1);
                 }
-                selectLevelWindow.GetSelectLevelScrollView().UPdateList();
+                selectLevelWindow.GetSelectLevelScrollView().UpdateList();
                 ModuleManager.Instance.gameDataEvent.Dispatch(EventId.ContinueGame);
                 // Reward grows with difficulty: 6/15, 9/25, 12/35, 15/45 coins/experience. An
                 // unlisted difficulty keeps the defaults of 10 and 100.
@@ -162,19 +162,19 @@ public class VictoryWindow : BaseWindow
                 {
                     case Difficulty.Simple:
                         coin = 6;
-                        exeprience = 15;
+                        experience = 15;
                         break;
                     case Difficulty.Middle:
                         coin = 9;
-                        exeprience = 25;
+                        experience = 25;
                         break;
                     case Difficulty.Difficult:
                         coin = 12;
-                        exeprience = 35;
+                        experience = 35;
                         break;
                     case Difficulty.Master:
                         coin = 15;
-                        exeprience = 45;
+                        experience = 45;
                         break;
                 }
                 switch (StaticConstVariable.difficulty)
@@ -197,10 +197,10 @@ public class VictoryWindow : BaseWindow
         // The coin total and experience are changed in memory first, then Write persists both
         // together.
         StaticConstVariable.gameData.coin += coin;
-        ModuleManager.Instance.playerLevelManager.AddLevel(exeprience);
+        ModuleManager.Instance.playerLevelManager.AddLevel(experience);
         ModuleManager.Instance.gameDataMgr.Write(true);
         TransformHelper.FindChildByName(transform, "Coin").GetComponent<Text>().text = coin.ToString();
-        TransformHelper.FindChildByName(transform, "Exeprience").GetComponent<Text>().text = exeprience.ToString();
+        TransformHelper.FindChildByName(transform, "Exeprience").GetComponent<Text>().text = experience.ToString();
 
         // The coin effect waits 1000 so GameDataWindow, reopened in OnEnable, is ready to animate;
         // coin is captured by the closure at its awarded value.

@@ -101,9 +101,9 @@ public class VivoAdv : MonoSingleton<VivoAdv>, BaseAdv {
         if (Input.GetKeyDown(KeyCode.Escape)) {
             // Escape maps to the Android back key; exit goes through a separate Java object
             // instead of the ad manager, released once called.
-            using (AndroidJavaObject urDengBase = new AndroidJavaObject("com.vivo.line.VivoGameCenter"))
+            using (AndroidJavaObject gameCenter = new AndroidJavaObject("com.vivo.line.VivoGameCenter"))
             {
-                urDengBase.Call("exitGame", "unity");
+                gameCenter.Call("exitGame", "unity");
             }
         }
     }

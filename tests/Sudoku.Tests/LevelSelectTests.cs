@@ -117,19 +117,19 @@ namespace Sudoku.Tests
             try
             {
                 adv.isOpenAdv = false;
-                view.UPdateList();
+                view.UpdateList();
                 string shown = EnginePlayer.Show(cell);
                 Assert.Contains("[btn disabled]", shown);
                 Assert.DoesNotContain("\n  AD\n", shown);
                 Assert.Equal("not interactable", EnginePlayer.Click(cell));
                 adv.isOpenAdv = true;
-                view.UPdateList();
+                view.UpdateList();
                 Assert.Contains("[btn]\n  Text \"" + view.GetLockAD() + "\" #A0AAB8\n  AD\n", EnginePlayer.Show(cell));
             }
             finally
             {
                 adv.isOpenAdv = wasOn;
-                view.UPdateList();
+                view.UpdateList();
                 windows.CloseWindow(WindowType.SelectLevelWindow);
                 windows.CloseWindow(WindowType.GameDataWindow);
                 windows.CloseWindow(WindowType.HomeWindow);
