@@ -90,9 +90,7 @@ public class AdvManager : MonoSingleton<AdvManager>
 
         byte[] bytes = Encoding.Default.GetBytes(ModuleManager.Instance.jsonManager.ObjectToJson(dic));
 
-        string url;
-
-        url = "https://config.example/api/v1/getGameConfig";
+        string url = "https://config.example/api/v1/getGameConfig";
 
         StartCoroutine(ModuleManager.Instance.netWorkMamager.PostByString(url, bytes, action));
 

@@ -20,8 +20,7 @@ public class AvatarData
     /// </summary>
     public AvatarData()
     {
-        List<string> avatarIds = new List<string> { "双子" };
-        hasAvatars = avatarIds;
+        hasAvatars = new List<string> { "双子" };
         selectAvatar = "双子";
     }
 }

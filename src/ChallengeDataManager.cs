@@ -69,12 +69,11 @@ public class ChallengeDataManager : SingletonMono<ChallengeDataManager>
         // Starts as an all-zero grid; the check methods treat 0 as an unfilled cell.
         sdkIntList = new int[9, 9];
         int num = 1;
-        int count = 0;
         for (int i = 0; i < 9; i++) {
             for (int j = 0; j < 9; j++) {
                 // i / 3 is integer division, so x is 0, 1 or 2 for rows 0–2, 3–5 and 6–8.
-                int x = int.Parse(Mathf.Ceil(i / 3).ToString());
-                int y = int.Parse(Mathf.Ceil(j / 3).ToString());
+                int x = i / 3;
+                int y = j / 3;
                 // At most nine candidates are tried, cycling num through 1 to 9. If none fits, the
                 // cell stays 0.
                 for (int k = 0; k < xyInt_Max; k++) {
@@ -84,7 +83,6 @@ public class ChallengeDataManager : SingletonMono<ChallengeDataManager>
                     }
                     num = num % xyInt_Max + 1;
                 }
-                count++;
             }
             // num advances once more per row, which moves the starting digit of the next row.
             num = num % xyInt_Max + 1;
@@ -144,7 +142,7 @@ public class ChallengeDataManager : SingletonMono<ChallengeDataManager>
         int row = 9;
         //行交换
         for (int i = 0; i < row; i++) {
-            int n = int.Parse((i / 3).ToString());
+            int n = i / 3;
             min = n % 3 * 3;
             max = min + 2;
             // The int Range excludes max, so p is min or min + 1. Rows swap only inside their own
@@ -161,7 +159,7 @@ public class ChallengeDataManager : SingletonMono<ChallengeDataManager>
         }
         //列交换
         for (int k = 0; k < row; k++) {
-            int n = int.Parse((k / 3).ToString());
+            int n = k / 3;
             min = n % 3 * 3;
             max = min + 2;
             // Columns swap the same way, only inside their band of three.
@@ -176,7 +174,6 @@ public class ChallengeDataManager : SingletonMono<ChallengeDataManager>
 
         int irand = 12;
         int blankThreshold = level + 1;
-        int index = 0;
 
         for (int i = 0; i < 9; i++) {
             for (int j = 0; j < 9; j++) {
@@ -196,7 +193,6 @@ public class ChallengeDataManager : SingletonMono<ChallengeDataManager>
                 
 
                 gridItems.Add(gridItem);
-                index++;
             }
         }
     }

@@ -76,7 +76,7 @@ public class EffectManager : SingletonMono<EffectManager>
     /// <returns></returns>
     public GameObject CreateEffectByTime(string name, Vector3 position, Quaternion quaternion, Vector3 scale, Transform parent, float delayDestroyTime = 1)
     {
-        GameObject effect = (GameObject)ModuleManager.Instance.poolManager.CreateObject(name,ModuleManager.Instance.resManager.LoadEffect(name),null);
+        GameObject effect = ModuleManager.Instance.poolManager.CreateObject(name,ModuleManager.Instance.resManager.LoadEffect(name),null);
         // Reparented to the container after creation regardless of the parent argument, which is
         // unused.
         effect.transform.parent = effectContainer;
@@ -107,7 +107,7 @@ public class EffectManager : SingletonMono<EffectManager>
     /// <returns></returns>
     public GameObject CreateEffect(string name, Vector3 position, Quaternion quaternion, Vector3 scale)
     {
-        GameObject effect = (GameObject)ModuleManager.Instance.poolManager.CreateObject(name, ModuleManager.Instance.resManager.LoadEffect(name), null);
+        GameObject effect = ModuleManager.Instance.poolManager.CreateObject(name, ModuleManager.Instance.resManager.LoadEffect(name), null);
         effect.transform.parent = effectContainer;
         effect.transform.position = position;
         effect.transform.rotation = quaternion;
@@ -151,8 +151,7 @@ public class EffectManager : SingletonMono<EffectManager>
         ModuleManager.Instance.poolManager.CollectObjectByKey(DeathEffect, effectContainer);
         for (int i = 0; i < Emojis.Length; i++)
         {
-            string effectKey = Emojis[i]; 
-            ModuleManager.Instance.poolManager.CollectObjectByKey(effectKey, effectContainer);
+            ModuleManager.Instance.poolManager.CollectObjectByKey(Emojis[i], effectContainer);
         }
     }
 

@@ -125,7 +125,7 @@ public class GameDataWindow : BaseWindow
         TransformHelper.FindChildByName(transform, "PreogressText").GetComponent<Text>().text = StaticConstVariable.gameData.currentLevelProgress + "/" + ModuleManager.Instance.playerLevelManager.GetCurrentPlayerLevel().NeedExperience;
         // Fill is progress divided by the level's need, for example 30 / 120 gives 0.25. If
         // NeedExperience is not a number, float.Parse throws.
-        TransformHelper.FindChildByName(transform, "LevelProgress").GetComponent<Image>().fillAmount = (float)(StaticConstVariable.gameData.currentLevelProgress) / float.Parse(ModuleManager.Instance.playerLevelManager.GetCurrentPlayerLevel().NeedExperience);
+        TransformHelper.FindChildByName(transform, "LevelProgress").GetComponent<Image>().fillAmount = StaticConstVariable.gameData.currentLevelProgress / float.Parse(ModuleManager.Instance.playerLevelManager.GetCurrentPlayerLevel().NeedExperience);
         TransformHelper.FindChildByName(transform, "Coin").GetComponent<Text>().text = StaticConstVariable.gameData.coin.ToString();
         TransformHelper.FindChildByName(transform, "LevelText").GetComponent<Text>().text = ModuleManager.Instance.playerLevelManager.GetCurrentPlayerLevel().LevelCN;
 

@@ -45,8 +45,7 @@ public class GameSettingsWindow : BaseWindow
         base.RegisterUIEvent();
         for (int i = 0; i < buttonList.Length; i++)
         {
-            string index = buttonList[i].name;
-            switch (index)
+            switch (buttonList[i].name)
             {
                 case "BackBtn":
                     buttonList[i].onClick.AddListener(delegate ()

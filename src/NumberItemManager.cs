@@ -18,11 +18,10 @@ public class NumberItemManager : SingletonMono<NumberItemManager>
     void Init()
     {
         GameObject PrefabNumberItem = TransformHelper.FindChildByName(transform, "NumberItem").gameObject;
-        Transform parent = transform;
         for (int i = 1; i <= 9; i++)
         {
             GameObject cloneNumberItem = Instantiate(PrefabNumberItem);
-            cloneNumberItem.transform.SetParent(parent, false);
+            cloneNumberItem.transform.SetParent(transform, false);
             cloneNumberItem.gameObject.SetActive(true);
 
             var numberItemCtrl = TransformHelper.FindChildByName(cloneNumberItem.transform, "Number").gameObject.AddComponent<NumberItemCtrl>();

@@ -31,7 +31,7 @@ public class RewardCoinManager : MonoSingleton<RewardCoinManager> {
         {
             // State from any earlier day is replaced with a fresh object, so counters and claimed
             // flags reset once per calendar day on the device clock.
-            if (rewardCoin.today != System.DateTime.Now.ToString("yyyy-MM-dd").ToString())
+            if (rewardCoin.today != System.DateTime.Now.ToString("yyyy-MM-dd"))
             {
                 rewardCoin = new RewardCoin();
             }

@@ -48,8 +48,7 @@ public class SettingsWindow : BaseWindow
         base.RegisterUIEvent();
         for (int i = 0; i < buttonList.Length; i++)
         {
-            string index = buttonList[i].name;
-            switch (index)
+            switch (buttonList[i].name)
             {
                 case "BackBtn":
                     buttonList[i].onClick.AddListener(delegate ()
@@ -85,8 +84,8 @@ public class SettingsWindow : BaseWindow
 
     private void Init()
     {
-        Toggle SoundToggle = (TransformHelper.FindChildByName(transform, "SoundToggle").GetComponent<Toggle>());
-        Toggle ShakeToggle = (TransformHelper.FindChildByName(transform, "ShakeToggle").GetComponent<Toggle>());
+        Toggle SoundToggle = TransformHelper.FindChildByName(transform, "SoundToggle").GetComponent<Toggle>();
+        Toggle ShakeToggle = TransformHelper.FindChildByName(transform, "ShakeToggle").GetComponent<Toggle>();
 
         // Listeners come first so setting isOn below persists only when the saved value differs
         // from the toggle's scene default.

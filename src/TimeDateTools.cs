@@ -12,8 +12,7 @@ public class TimeDateTools
     /// <returns>返回天数</returns>
     public static int GetMonthDays(int year, int month)
     {
-        int dayCount = DateTime.DaysInMonth(year, month);
-        return dayCount;
+        return DateTime.DaysInMonth(year, month);
     }
     //2.通过年月日获取显示星期几
     /// <summary>

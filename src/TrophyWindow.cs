@@ -76,10 +76,10 @@ public class TrophyWindow : BaseWindow
         var yearItem = Helper.TransformHelper.FindChildByName(transform, "YearItem").gameObject;
         var yearParent = Helper.TransformHelper.FindChildByName(transform, "YearParent");
         // A device clock set before 2020 makes this zero or less, so no rows are built.
-        var yearCount = System.DateTime.Now.Year - 2020 + 1;
+        var yearCount = System.DateTime.Now.Year - CreateclandeManager.leftYear + 1;
         for (int i = 0; i < yearCount; i++)
         {
-            var year = 2020 + i;
+            var year = CreateclandeManager.leftYear + i;
             var yearItemObj = UnityEngine.Object.Instantiate(yearItem);
             yearItemObj.transform.SetParent(yearParent, false);
             yearItemObj.gameObject.SetActive(true);

@@ -57,8 +57,7 @@ public class VictoryWindow : BaseWindow
         base.RegisterUIEvent();
         for (int i = 0; i < buttonList.Length; i++)
         {
-            string index = buttonList[i].name;
-            switch (index)
+            switch (buttonList[i].name)
             {
                 case "RestartBtn":
                     buttonList[i].onClick.AddListener(delegate ()
