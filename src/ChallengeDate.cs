@@ -1,5 +1,5 @@
 /// <summary>
-/// Type of StaticConstVariable.2.cs's challengeDay; nothing reads it.
+/// Type of StaticConstVariable.Minefield.cs's challengeDay; nothing reads it.
 /// </summary>
 public class ChallengeDate
 {

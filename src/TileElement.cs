@@ -1,5 +1,5 @@
 /// <summary>
-/// Tile type named by StaticConstVariable.2.cs; only its Theme enum is used.
+/// Tile type named by StaticConstVariable.Minefield.cs; only its Theme enum is used.
 /// </summary>
 public class TileElement
 {
