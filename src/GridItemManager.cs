@@ -434,37 +434,37 @@ public class GridItemManager : SingletonMono<GridItemManager>
     /// <returns></returns>
     IEnumerator GridFillAnimationIEnumerator()
     {
-        List<GridItemCtrl> gridItemCtrls = new List<GridItemCtrl>();
+        List<GridItemCtrl> areaItemCtrls = new List<GridItemCtrl>();
 
         // If several apply, the box wins over the column and the column over the row, but the
         // sound can play more than once.
         if (rowCount == 1)
         {
             MonoSingleton<ModuleManager>.Instance.audioManger.Play_puzzle_complete();
-            gridItemCtrls = GetGridItemsRow(selectGridItemCtrl.gridItem.y);
+            areaItemCtrls = GetGridItemsRow(selectGridItemCtrl.gridItem.y);
         }
 
         if (columnCount == 1)
         {
             MonoSingleton<ModuleManager>.Instance.audioManger.Play_puzzle_complete();
-            gridItemCtrls = GetGridItemsColumn(selectGridItemCtrl.gridItem.x);
+            areaItemCtrls = GetGridItemsColumn(selectGridItemCtrl.gridItem.x);
         }
 
         if (gridCount == 1)
         {
             MonoSingleton<ModuleManager>.Instance.audioManger.Play_puzzle_complete();
-            gridItemCtrls = GetGridItemsByPoint((int)selectGridItemCtrl.topLeft.x, (int)selectGridItemCtrl.topLeft.y);
+            areaItemCtrls = GetGridItemsByPoint((int)selectGridItemCtrl.topLeft.x, (int)selectGridItemCtrl.topLeft.y);
         }
 
         // Lights one cell per frame, then resets them all together.
-        for (int i = 0; i < gridItemCtrls.Count; i++)
+        for (int i = 0; i < areaItemCtrls.Count; i++)
         {
-            gridItemCtrls[i].gridAnimationBGColor();
+            areaItemCtrls[i].gridAnimationBGColor();
             yield return null;
         }
-        for (int i = 0; i < gridItemCtrls.Count; i++)
+        for (int i = 0; i < areaItemCtrls.Count; i++)
         {
-            gridItemCtrls[i].gridNormalBGColor();
+            areaItemCtrls[i].gridNormalBGColor();
         }
     }
 
